@@ -1,0 +1,201 @@
+using ValdaTor.Api.MidddleWares;
+using ValdaTor.Logic.DTO;
+using ValdaTor.Logic.Filter;
+using ValdaTor.Logic.Infrastructure;
+using ValdaTor.Logic.Services.Interface;
+using ValdaTor.Logic.Services.PaymentGatewayServices;
+using ValdaTor.Logic.Services.PaymentGatewayServices.Interface;
+using PayStackDotNetSDK.Models.Inits;
+using System;
+using System.Threading.Tasks;
+using Hangfire;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using PayStackDotNetSDK.Models.SubAccounts;
+using ValdaTor.Logic.Services;
+using System.Linq;
+using PayStackDotNetSDK.Models.Verifications;
+using ValdaTor.Data.Models;
+
+namespace ValdaTor.Api.Controllers
+{
+    [Route("api/[controller]")]
+    [ApiController]
+    public class KulpaypaymentController : ControllerBase
+    {
+        private readonly IApiAccessService _apiAccessService;
+        private readonly ICollectionService _collectionService;
+        private readonly IPaymentProcessService _paymentProcessService;
+        private readonly IStudentPaymentService _studentPaymentService;
+        private readonly IPaystackService _paystackService;
+
+        public KulpaypaymentController(
+            IApiAccessService apiAccessService, ICollectionService collectionService,
+            IPaymentProcessService paymentProcessService, IStudentPaymentService studentPaymentService,
+            IPaystackService paystackService)
+        {
+            _apiAccessService = apiAccessService;
+            _collectionService = collectionService;
+            _paymentProcessService = paymentProcessService;
+            _studentPaymentService = studentPaymentService;
+            _paystackService = paystackService;
+        }
+
+        [AllowAnonymous]
+        [HttpPost("[action]")]
+        public async Task<IActionResult> Gateway([FromHeader] string apiKey,
+            [FromHeader] string collectionKey, [FromBody] PortalPaymentRequestDTO portalPaymentRequestDTO)
+        {
+            if (ModelState.IsValid)
+            {
+
+                if (string.IsNullOrEmpty(apiKey) || string.IsNullOrEmpty(collectionKey))
+                {
+                    return NotFound("No Api Key/Collection Key Specified");
+                }
+
+                string _apiKey = apiKey;
+                string paymentKeyValue = collectionKey;
+
+
+                if (string.IsNullOrEmpty(_apiKey))
+                {
+                    return NotFound("No Api Key Specified");
+                }
+
+                var api_access = await _apiAccessService.GetApiAccessBy(_apiKey);
+
+                if (api_access == null)
+                {
+                    return Unauthorized("Unauthorized");
+                }
+
+                Response.Headers.Add("API-TOKEN", api_access.AccessToken);
+
+                if (string.IsNullOrEmpty(paymentKeyValue))
+                {
+                    return NotFound("Collection Key not found");
+                }
+
+                var collection = await _collectionService.GetCollectionByCollectionKey(paymentKeyValue);
+
+                if (collection == null)
+                {
+                    return NotFound("Invalid collection key");
+                }
+
+                var entryPointResult = await MakePayment(portalPaymentRequestDTO, collection);
+
+                return entryPointResult;
+            }
+
+            throw new AppException("ModelStateError");
+        }
+
+        [AuthorizeApi("InstitutionPayment")]
+        [HttpGet("[action]")]
+        private async Task<IActionResult> MakePayment(PortalPaymentRequestDTO portalPaymentRequestDTO, CollectionDTO collection)
+        {
+            var paymentprocessresponse = await _paymentProcessService.RegisterStudentPaymentRequest(portalPaymentRequestDTO, collection);
+
+            if (paymentprocessresponse?.Status == false)
+            {
+                return BadRequest(paymentprocessresponse);
+            }
+
+
+            var result = await _paymentProcessService.ShowPaymentSkin(portalPaymentRequestDTO.InvoiceNumber);
+
+            return Ok(result);
+        }
+        [HttpGet("[action]")]
+        public async Task<IActionResult> ResolveClientPortalIdentifierDetails(string clientIdentifier)
+        {
+            var result = await ResolveTransactionSkin(clientIdentifier);
+            return result;
+        }
+
+        [HttpGet("[action]")]
+        private async Task<IActionResult> ResolveTransactionSkin(string clientIdentifier)
+        {
+            var result = await _paymentProcessService.ShowPaymentSkin(clientIdentifier);
+
+            return Ok(result);
+        }
+
+        [AllowAnonymous]
+        [HttpPost("[action]")]
+        public async Task<IActionResult> PaymentStatus(string reference)
+        {
+            if (ModelState.IsValid)
+            {
+                string _apiKey = string.Empty;
+
+                if (Request.Headers.TryGetValue("API-KEY", out var apiKey))
+                {
+                    _apiKey = apiKey.First();
+                }
+                else
+                {
+                    return NotFound("No Api Key Specified");
+                }
+
+                var api_access = await _apiAccessService.GetApiAccessBy(_apiKey);
+
+                if (api_access == null)
+                {
+                    return Unauthorized("Unauthorized");
+                }
+
+                Response.Headers.Add("API-TOKEN", api_access.AccessToken);
+
+                var entryPointResult = await GetPaymentStatus(reference);
+
+                return entryPointResult;
+            }
+
+            throw new AppException("ModelStateError");
+        }
+
+        [AuthorizeApi("InstitutionPayment")]
+        [HttpGet("[action]")]
+        private async Task<IActionResult> GetPaymentStatus(string Reference)
+        {
+            var rs = await _studentPaymentService.PaymentStatusByPaymentReference(Reference);
+            return Ok(rs);
+        }
+
+        [HttpGet("[action]")]
+        public async Task<IActionResult> LoadPaymentDetails(string Reference)
+        {
+            var rs = await _studentPaymentService.RecallPaymentInitializationBySystemReference(Reference);
+            return Ok(rs);
+        }
+
+
+        [HttpPost("[action]")]
+        public async Task<IActionResult> ValidatePaymentBySwitchReference(string gatewayReference)
+        {
+            var result = await _studentPaymentService.VerifyAndUpdatePaymentStatus(gatewayReference);
+
+
+            return Ok(result);
+
+        }
+
+        [HttpGet("[action]")]
+        public async Task<IActionResult> ValidateApiAccessKey(string keyValue)
+        {
+            var _apiAccess = await _apiAccessService.GetApiAccessBy(keyValue);
+            if (_apiAccess != null)
+            {
+                return Ok(_apiAccess);
+            }
+
+            return NotFound(false);
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+namespace ValdaTor.Api.MidddleWares
+{
+    using System;
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class AuthorizeApiAttribute : Attribute
+    {
+        public AuthorizeApiAttribute(string permission)
+        {
+            Permission = permission;
+        }
+
+        public string Permission { get; }
+    }
+}

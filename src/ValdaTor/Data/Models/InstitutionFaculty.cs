@@ -1,0 +1,11 @@
+namespace ValdaTor.Data.Models
+{
+    using System;
+
+    public class InstitutionFaculty : Entity
+    {
+        public Guid InstitutionId { get; set; }
+        public long FacultyId { get; set; }
+        public Faculty Faculty { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ValdaTor.Data.Models
+{
+    using System;
+
+    public class InstitutionProgramme : Entity
+    {
+        public Guid InstitutionId { get; set; }
+        public long ProgrammeId { get; set; }
+        public Programme Programme { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+namespace ValdaTor.Logic.CronJob
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Net.Http;
+    using System.Net.Http.Json;
+    using System.Net.Mail;
+    using System.Threading.Tasks;
+    using Microsoft.AspNetCore.Hosting;
+    using Microsoft.EntityFrameworkCore;
+    using Microsoft.Extensions.Options;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Helpers.SupportModel;
+
+    public class NotificationJob
+    {
+        private readonly ValdaTorContext _context;
+        private readonly AppSettings _appSettings;
+        private readonly IHttpClientFactory _httpClientFactory;
+        private readonly IWebHostEnvironment _environment;
+
+        public NotificationJob(ValdaTorContext context, IOptions<AppSettings> appSettings, IHttpClientFactory httpClientFactory, IWebHostEnvironment environment)
+        {
+            _context = context;
+            _appSettings = appSettings.Value;
+            _httpClientFactory = httpClientFactory;
+            _environment = environment;
+        }
+
+        public async Task SendPendingAsync()
+        {
+            foreach (var item in await _context.Set<QueueBucket>().Where(q => !q.Sent).ToListAsync())
+            {
+                try
+                {
+                    if (item.QueueType == QueueType.SMSNotification)
+                    {
+                        var response = await _httpClientFactory.CreateClient().PostAsJsonAsync(_appSettings.SmsUrl, new { to = item.Recipient, message = item.Message });
+                        response.EnsureSuccessStatusCode();
+                    }
+                    else
+                    {
+                        SendMail(item);
+                    }
+                    item.Sent = true;
+                }
+                catch (Exception)
+                {
+                    item.Attempts++;
+                }
+            }
+            await _context.SaveChangesAsync();
+        }
+
+        private void SendMail(QueueBucket item)
+        {
+            using var client = new SmtpClient(_appSettings.SmtpHost, _appSettings.SmtpPort);
+            if (!string.IsNullOrEmpty(_appSettings.MailPickupDirectory))
+            {
+                client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+                client.PickupDirectoryLocation = Directory.CreateDirectory(Path.Combine(_environment.ContentRootPath, _appSettings.MailPickupDirectory)).FullName;
+            }
+            client.Send(new MailMessage(_appSettings.MailFrom, item.Recipient, "Notification", item.Message));
+        }
+    }
+}

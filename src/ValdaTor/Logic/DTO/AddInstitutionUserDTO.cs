@@ -1,0 +1,9 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+
+    public class AddInstitutionUserDTO : NewUserDTO
+    {
+        public Guid InstitutionId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValdaTor.Logic.DTO
+{
+    public class AddTellerPersonDTO : NewUserDTO
+    {
+        public long TellerBankId { get; set; }
+    }
+}

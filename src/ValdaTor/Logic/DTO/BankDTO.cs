@@ -1,0 +1,7 @@
+namespace ValdaTor.Logic.DTO
+{
+    public class BankDTO : NameDTO
+    {
+        public string Code { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+
+    public class CollectionDTO : CreateCollectionDTO
+    {
+        public Guid Id { get; set; }
+        public string CollectionKey { get; set; }
+        public bool Active { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+
+    public class CreateCollectionFeeSplitDTO
+    {
+        public Guid CollectionId { get; set; }
+        public long VendorBankDetailId { get; set; }
+        [Range(0.01, double.MaxValue)]
+        public decimal Amount { get; set; }
+    }
+}

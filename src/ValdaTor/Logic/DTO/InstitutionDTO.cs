@@ -1,0 +1,15 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+
+    public class InstitutionDTO
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public long InstitutionTypeId { get; set; }
+        public long StateId { get; set; }
+        public string RegistrationNumber { get; set; }
+        public string Address { get; set; }
+        public bool Active { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using Microsoft.AspNetCore.Http;
+
+    public class InstitutionVerificationDTO
+    {
+        public Guid InstitutionId { get; set; }
+        [Required]
+        public string RegistrationNumber { get; set; }
+        public string Address { get; set; }
+        [Required]
+        public IFormFile Document { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System.ComponentModel.DataAnnotations;
+
+    public class NewUserDTO
+    {
+        [Required]
+        public string FirstName { get; set; }
+        [Required]
+        public string LastName { get; set; }
+        [Required][EmailAddress]
+        public string Email { get; set; }
+        [Required]
+        public string PhoneNumber { get; set; }
+        [Required]
+        public string Password { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System.ComponentModel.DataAnnotations;
+
+    public class NorvetiaAccountDro
+    {
+        public long Id { get; set; }
+        public long BankId { get; set; }
+        public string BankName { get; set; }
+        [Required]
+        public string AccountNumber { get; set; }
+        [Required]
+        public string AccountName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ValdaTor.Logic.DTO
+{
+    public enum OnboardingStatus
+    {
+        Pending,
+        AwaitingVerification,
+        Approved,
+        Rejected
+    }
+}

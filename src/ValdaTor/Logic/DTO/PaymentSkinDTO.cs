@@ -1,0 +1,11 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System.Collections.Generic;
+
+    public class PaymentSkinDTO
+    {
+        public string InstitutionName { get; set; }
+        public StudentPaymentDTO Payment { get; set; }
+        public IEnumerable<CollectionPlatformDTO> Gateways { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ValdaTor.Logic.DTO
+{
+    public class ProgrammeDTO : NameDTO
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ValdaTor.Logic.DTO
+{
+    public enum QueueType
+    {
+        EmailNotification,
+        SMSNotification
+    }
+}

@@ -1,0 +1,14 @@
+namespace ValdaTor.Logic.DTO
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+
+    public class ValidationTypeDTO
+    {
+        public Guid UserId { get; set; }
+        public string Email { get; set; }
+        public string PhoneNumber { get; set; }
+        [Required]
+        public string ValidationType { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+namespace ValdaTor.Logic.Services
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using Mapster;
+    using Microsoft.EntityFrameworkCore;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Services.Interface;
+
+    public class InstitutionTypeService : CrudService<InstitutionType, InstitutionTypeDTO>, IInstitutionTypeService
+    {
+        public InstitutionTypeService(ValdaTorContext context) : base(context)
+        {
+        }
+
+        public Task<IEnumerable<InstitutionTypeDTO>> GetAllInstitutionType() => All();
+
+        public Task<InstitutionTypeDTO> GetInstitutionTypeBy(long id) => Get(id);
+
+        public Task<InstitutionTypeDTO> UpdateInstitutionType(InstitutionTypeDTO institutionTypeDTO) => Update(institutionTypeDTO, institutionTypeDTO.Id);
+
+        public async Task<IEnumerable<InstitutionDTO>> GetInstituitionBy(long stateId, long institutionTypeId)
+        {
+            var institutions = await _context.Set<Institution>().Where(i => i.StateId == stateId && i.InstitutionTypeId == institutionTypeId).ToListAsync();
+            return institutions.Adapt<List<InstitutionDTO>>();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace ValdaTor.Logic.Services.Interface
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Logic.DTO;
+
+    public interface IBankService
+    {
+        Task<IEnumerable<BankDTO>> GetAllActiveBankBy();
+        Task<BankDTO> GetBankBy(long id);
+        Task<BankDTO> AddNewBank(BankDTO bankDTO);
+        Task<BankDTO> UpdateBank(BankDTO bankDTO);
+        Task<IEnumerable<BankDTO>> InflowBankList(Guid institutionId);
+        Task<IEnumerable<BankDTO>> OutflowBankList(Guid institutionId);
+        Task<NorvetiaAccountDro> AddDorvidorBankAccount(NorvetiaAccountDro norvetiaAccountDro);
+        Task<IEnumerable<NorvetiaAccountDro>> GetNorvetiaBankAccounts();
+    }
+}

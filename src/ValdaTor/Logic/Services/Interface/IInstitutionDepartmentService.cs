@@ -1,0 +1,16 @@
+namespace ValdaTor.Logic.Services.Interface
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Logic.DTO;
+
+    public interface IInstitutionDepartmentService
+    {
+        Task<IEnumerable<InstitutionDepartmentDTO>> AddInstitutionDepartment(AddInstitutionDepartmentDTO addInstitutionDepartmentDTO);
+        Task<IEnumerable<InstitutionDepartmentDTO>> GetInstitutionDepartment(long institutionFacultyId, bool? status);
+        Task<IEnumerable<InstitutionDepartmentDTO>> GetDepartmentByInstitution(Guid institutionId);
+        Task<IEnumerable<InstitutionDepartmentDTOAlt>> GetDepartmentByCollection(Guid collectionId);
+        Task<bool> ToggleInstitutionDepartmentStatus(long institutionDepartmentId, bool status);
+    }
+}

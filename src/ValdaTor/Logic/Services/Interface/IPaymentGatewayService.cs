@@ -1,0 +1,14 @@
+namespace ValdaTor.Logic.Services.Interface
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Logic.DTO;
+
+    public interface IPaymentGatewayService
+    {
+        Task<IEnumerable<PaymentGatewayDTO>> GetAllActiveGetPaymentGateway();
+        Task<PaymentGatewayDTO> GetPaymentGatewayBy(long id);
+        Task<PaymentGatewayDTO> AddNewPaymentGateway(AddPaymentGatewayDTO addPaymentGatewayDTO, string pathToSave, string folderName);
+        Task<PaymentGatewayDTO> UpdatePaymentGateway(PaymentGatewayDTO paymentGatewayDTO, string pathToSave, string folderName);
+    }
+}

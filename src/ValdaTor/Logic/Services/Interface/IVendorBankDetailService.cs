@@ -1,0 +1,15 @@
+namespace ValdaTor.Logic.Services.Interface
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Logic.DTO;
+
+    public interface IVendorBankDetailService
+    {
+        Task<IEnumerable<VendorBankDetailDTO>> GetAllVendorBanksBy(long vendorId);
+        Task<VendorBankDetailDTO> GetVendorBankDetailBy(long vendorBankDetailId);
+        Task<VendorBankDetailDTO> GetVendorBankDetailBy(string accountNumber);
+        Task<VendorBankDetailDTO> AddVendorBankDetail(AddVendorBankDetailDTO addVendorBankDetailDTO);
+        Task<VendorBankDetailDTO> UpdateVendorBankDetail(UpdateVendorBankDetailDTO updateVendorBankDetailDTO, string ipAddress);
+    }
+}

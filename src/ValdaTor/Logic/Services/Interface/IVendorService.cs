@@ -1,0 +1,16 @@
+namespace ValdaTor.Logic.Services.Interface
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Logic.DTO;
+
+    public interface IVendorService
+    {
+        Task<IEnumerable<VendorDTO>> GetAllActiveVendoBy();
+        Task<IEnumerable<GetInstitutionVendorDetailsDTO>> GetVendorBy(Guid institutionId);
+        Task<VendorDTO> GetVendorBy(long id);
+        Task<VendorDTO> AddNewVendor(AddVendorDTO addVendorDTO);
+        Task<VendorDTO> UpdateVendor(UpdateVendorDTO vendorDTO);
+    }
+}

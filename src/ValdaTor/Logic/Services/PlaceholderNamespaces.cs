@@ -1,0 +1,7 @@
+namespace ValdaTor.Logic.Services.FlutterwaveTransaction.Models
+{
+}
+
+namespace ValdaTor.Logic.Services.PaymentGatewayServices
+{
+}

@@ -1,0 +1,14 @@
+namespace PayStackDotNetSDK.Models.Inits
+{
+    public class PlaceholderInits { }
+}
+
+namespace PayStackDotNetSDK.Models.SubAccounts
+{
+    public class PlaceholderSubAccounts { }
+}
+
+namespace PayStackDotNetSDK.Models.Verifications
+{
+    public class PlaceholderVerifications { }
+}

@@ -1,0 +1,58 @@
+namespace ValdaTor.Tests
+{
+    using System;
+    using System.IO;
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Net.Http.Json;
+    using System.Threading.Tasks;
+    using Microsoft.AspNetCore.Hosting;
+    using Microsoft.AspNetCore.Mvc.Testing;
+    using Microsoft.Extensions.DependencyInjection;
+    using Newtonsoft.Json;
+    using ValdaTor.Api;
+    using ValdaTor.Api.MidddleWares.Interface;
+    using ValdaTor.Data;
+    using ValdaTor.Logic.DTO;
+
+    public class AppFactory : WebApplicationFactory<Program>
+    {
+        public const string AdminUsername = "admin@valdator.example";
+        public const string AdminPassword = "Admin@12345";
+
+        public string Folder { get; } = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "valdator-" + Guid.NewGuid())).FullName;
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseSetting("ConnectionStrings:Default", "Data Source=" + Path.Combine(Folder, "test.db"));
+            builder.UseSetting("AppSettings:MailPickupDirectory", Path.Combine(Folder, "mails"));
+        }
+
+        public T Use<T>(Func<IServiceProvider, T> action)
+        {
+            using var scope = Services.CreateScope();
+            return action(scope.ServiceProvider);
+        }
+
+        public T Db<T>(Func<ValdaTorContext, T> query) => Use(s => query(s.GetRequiredService<ValdaTorContext>()));
+
+        public string Encrypt(object payload) => Use(s => s.GetRequiredService<ITestEncryption>().AESEncryptWithVector(JsonConvert.SerializeObject(payload)));
+
+        public Task<HttpResponseMessage> Login(string username, string password)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, "/api/Account/Login");
+            request.Headers.Add("encryptedpayload", Encrypt(new { Username = username, Password = password }));
+            return CreateClient().SendAsync(request);
+        }
+
+        public async Task<HttpClient> SignIn(string username = AdminUsername, string password = AdminPassword)
+        {
+            var response = await Login(username, password);
+            response.EnsureSuccessStatusCode();
+            var auth = await response.Content.ReadFromJsonAsync<AuthResponseDTO>();
+            var client = CreateClient();
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", auth.Token);
+            return client;
+        }
+    }
+}

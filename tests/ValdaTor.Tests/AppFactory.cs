@@ -34,6 +34,8 @@ namespace ValdaTor.Tests
             return action(scope.ServiceProvider);
         }
 
+        public School SeedSchool(string tag) => Db(db => new School(db, tag));
+
         public T Db<T>(Func<ValdaTorContext, T> query) => Use(s => query(s.GetRequiredService<ValdaTorContext>()));
 
         public string Encrypt(object payload) => Use(s => s.GetRequiredService<ITestEncryption>().AESEncryptWithVector(JsonConvert.SerializeObject(payload)));

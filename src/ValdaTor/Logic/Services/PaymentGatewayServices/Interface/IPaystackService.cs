@@ -6,7 +6,7 @@ namespace ValdaTor.Logic.Services.PaymentGatewayServices.Interface
     // PLACEHOLDER: the payments work replaces this file
     public interface IPaystackService
     {
-        Task<object> CreateSubAccount(PayStackSubaccount model);
+        Task<string> CreateSubAccount(PayStackSubaccount model);
         Task<object> InitializeTransaction();
         Task<object> InitializeTransaction(InitializeTransactioDto dto);
         Task<object> GetPaymentSplits(string refid);

@@ -1,0 +1,24 @@
+namespace ValdaTor.Logic.Services
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Services.Interface;
+
+    public class FacultyService : CrudService<Faculty, FacultyDTO>, IFacultyService
+    {
+        public FacultyService(ValdaTorContext context) : base(context)
+        {
+        }
+
+        public Task<IEnumerable<FacultyDTO>> GetAllActiveFacultyBy() => All();
+
+        public Task<FacultyDTO> GetFacultyBy(long id) => Get(id);
+
+        public Task<FacultyDTO> AddNewFaculty(FacultyDTO dto) => Add(dto);
+
+        public Task<FacultyDTO> UpdateFaculty(FacultyDTO dto) => Update(dto, dto.Id);
+    }
+}

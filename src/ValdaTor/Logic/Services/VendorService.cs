@@ -1,0 +1,35 @@
+namespace ValdaTor.Logic.Services
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using Mapster;
+    using Microsoft.EntityFrameworkCore;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Services.Interface;
+
+    public class VendorService : CrudService<Vendor, VendorDTO>, IVendorService
+    {
+        public VendorService(ValdaTorContext context) : base(context)
+        {
+        }
+
+        public Task<IEnumerable<VendorDTO>> GetAllActiveVendoBy() => All();
+
+        public Task<VendorDTO> GetVendorBy(long id) => Get(id);
+
+        public Task<VendorDTO> UpdateVendor(UpdateVendorDTO dto) => Update(dto, dto.Id);
+
+        public Task<VendorDTO> AddNewVendor(AddVendorDTO dto) => Add(dto.Adapt(new VendorDTO { Active = true }));
+
+        public async Task<IEnumerable<GetInstitutionVendorDetailsDTO>> GetVendorBy(Guid institutionId)
+        {
+            var vendors = await All(v => v.InstitutionId == institutionId);
+            var details = await _context.Set<VendorBankDetail>().Include(d => d.Bank).Where(d => d.Vendor.InstitutionId == institutionId).ToListAsync();
+            return vendors.Select(v => v.Adapt(new GetInstitutionVendorDetailsDTO { BankDetails = details.Where(d => d.VendorId == v.Id).Adapt<List<VendorBankDetailDTO>>() })).ToList();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ValdaTor.Logic.Services
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using Mapster;
+    using Microsoft.EntityFrameworkCore;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Services.Interface;
+
+    public class CollectionPlatformService : CrudService<CollectionPlatform, CollectionPlatformDTO>, ICollectionPlatformService
+    {
+        public CollectionPlatformService(ValdaTorContext context) : base(context)
+        {
+        }
+
+        public async Task<CollectionPlatformDTO> CreateCollectionPlatform(CreateCollectionPlatformDTO dto) => await GetCollectionPlatformBy((await Add(dto.Adapt<CollectionPlatformDTO>())).Id);
+
+        public Task<CollectionPlatformDTO> GetCollectionPlatformBy(long id) => Platforms.FirstOrDefaultAsync(p => p.Id == id);
+
+        public async Task<IEnumerable<CollectionPlatformDTO>> GetCollectionPlatformByCollection(Guid collectionId) => await Platforms.Where(p => p.CollectionId == collectionId).ToListAsync();
+
+        private IQueryable<CollectionPlatformDTO> Platforms => _context.Set<CollectionPlatform>().ProjectToType<CollectionPlatformDTO>();
+    }
+}

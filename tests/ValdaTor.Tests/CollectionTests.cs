@@ -64,6 +64,7 @@ namespace ValdaTor.Tests
                 StudentPayment Pay(int amount, DateTime date) => new() { CollectionId = s.Collection.Id, InstitutionDepartmentId = s.Department.Id, ProgrammeId = s.Programme.Id, SessionId = s.Session.Id, Amount = amount, IsPaid = amount > 1, DatePaid = date };
                 var paid = Pay(9, now);
                 db.AddRange(Pay(1, now), Pay(4, last), new PaymentSplit { StudentPayment = paid, VendorBankDetailId = s.SecondaryAccount.Id, Amount = 2, Date = now });
+                db.Add(new PaymentSplit { StudentPayment = paid, VendorBankDetailId = s.PrimaryAccount.Id, Amount = 7, Date = now });
                 return db.SaveChanges();
             });
             foreach (var (school, action, json) in new[]

@@ -64,7 +64,10 @@ namespace ValdaTor.Logic.Services
 
         public async Task<IEnumerable<ChartData>> GetCollectionChartDepartment(Guid institutionId, long sessionId, DateTime from, DateTime to) =>
             await _context.Set<InstitutionDepartment>().Where(d => d.InstitutionFaculty.InstitutionId == institutionId).Select(d => new ChartData
-                { Label = d.Department.Name, Amount = Paid(institutionId, from, to).Where(p => p.InstitutionDepartmentId == d.Id && p.Collection.SessionId == sessionId).Sum(p => p.Amount) }).ToListAsync();
+            {
+                Label = d.Department.Name,
+                Amount = Paid(institutionId, from, to).Where(p => p.InstitutionDepartmentId == d.Id && p.Collection.SessionId == sessionId).Sum(p => p.Amount)
+            }).ToListAsync();
 
         public Task<DashboardStats> GetMonthlyInfloAmount(Guid institutionId) => Stats(month => Inflow(institutionId, month));
 

@@ -1,22 +1,16 @@
 namespace ValdaTor.Api
 {
-    using System;
-    using System.Linq;
     using System.Text;
     using Hangfire;
     using Hangfire.InMemory;
     using Microsoft.AspNetCore.Authentication.JwtBearer;
     using Microsoft.AspNetCore.Builder;
-    using Microsoft.EntityFrameworkCore;
     using Microsoft.Extensions.Configuration;
     using Microsoft.Extensions.DependencyInjection;
     using Microsoft.IdentityModel.Tokens;
     using ValdaTor.Api.MidddleWares;
     using ValdaTor.Api.MidddleWares.Interface;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
     using ValdaTor.Logic.CronJob;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
     using ValdaTor.Logic.Helpers.SupportModel;
     using ValdaTor.Logic.Infrastructure.Exceptions;

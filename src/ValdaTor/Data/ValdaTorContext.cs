@@ -1,10 +1,5 @@
 namespace ValdaTor.Data
 {
-    using System;
-    using System.Linq;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data.Models;
-
     public class ValdaTorContext : DbContext
     {
         public ValdaTorContext(DbContextOptions<ValdaTorContext> options) : base(options)

@@ -1,6 +1,5 @@
 namespace ValdaTor.Api.MidddleWares
 {
-    using System;
 
     [AttributeUsage(AttributeTargets.Method)]
     public class AuthorizeApiAttribute : Attribute

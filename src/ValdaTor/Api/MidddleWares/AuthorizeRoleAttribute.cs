@@ -1,8 +1,5 @@
 namespace ValdaTor.Api.MidddleWares
 {
-    using System.Linq;
-    using ValdaTor.Data.Models;
-
     public class AuthorizeRoleAttribute : AuthorizeAttribute
     {
         private readonly string[] _roles;

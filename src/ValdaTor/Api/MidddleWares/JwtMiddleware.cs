@@ -1,9 +1,6 @@
 namespace ValdaTor.Api.MidddleWares
 {
-    using System;
-    using System.Threading.Tasks;
     using Microsoft.AspNetCore.Http;
-    using ValdaTor.Logic.Services.Interface;
 
     public class JwtMiddleware
     {

@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class ApiAccess : Entity
     {
         public Guid InstitutionId { get; set; }

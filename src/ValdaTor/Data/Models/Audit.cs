@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class Audit : Entity
     {
         public Guid? UserId { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class Collection
     {
         public Guid Id { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class CollectionPlatform : Entity
     {
         public Guid CollectionId { get; set; }

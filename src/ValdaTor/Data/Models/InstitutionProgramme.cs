@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class InstitutionProgramme : Entity
     {
         public Guid InstitutionId { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-
     public class PaymentSplit : Entity
     {
         public long StudentPaymentId { get; set; }

@@ -1,8 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-    using ValdaTor.Logic.DTO;
-
     public class Person
     {
         public Guid Id { get; set; }

@@ -1,8 +1,5 @@
 namespace ValdaTor.Data.Models
 {
-    using System;
-    using ValdaTor.Logic.DTO;
-
     public class QueueBucket : Entity
     {
         public QueueType QueueType { get; set; }

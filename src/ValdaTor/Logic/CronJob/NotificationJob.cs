@@ -1,18 +1,11 @@
 namespace ValdaTor.Logic.CronJob
 {
-    using System;
     using System.IO;
-    using System.Linq;
     using System.Net.Http;
     using System.Net.Http.Json;
     using System.Net.Mail;
-    using System.Threading.Tasks;
     using Microsoft.AspNetCore.Hosting;
-    using Microsoft.EntityFrameworkCore;
     using Microsoft.Extensions.Options;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers.SupportModel;
 
     public class NotificationJob

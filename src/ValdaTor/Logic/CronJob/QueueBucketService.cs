@@ -1,11 +1,6 @@
 namespace ValdaTor.Logic.CronJob
 {
-    using System;
-    using System.Threading.Tasks;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
     using ValdaTor.Logic.CronJob.Interface;
-    using ValdaTor.Logic.DTO;
 
     public class QueueBucketService : IQueueBucketService
     {

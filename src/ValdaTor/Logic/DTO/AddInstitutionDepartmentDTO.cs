@@ -1,8 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.Collections.Generic;
-    using System.ComponentModel.DataAnnotations;
-
     public class AddInstitutionDepartmentDTO
     {
         public long InstitutionFacultyId { get; set; }

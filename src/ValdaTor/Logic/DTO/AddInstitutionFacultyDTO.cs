@@ -1,9 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-    using System.Collections.Generic;
-    using System.ComponentModel.DataAnnotations;
-
     public class AddInstitutionFacultyDTO
     {
         public Guid InstitutionId { get; set; }

@@ -1,6 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.ComponentModel.DataAnnotations;
     using Microsoft.AspNetCore.Http;
 
     public class AddPaymentGatewayDTO

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class AuthResponseDTO
     {
         public string Token { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.Collections.Generic;
-
     public class ChartDataHeader
     {
         public decimal Total { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class CollectionDTO : CreateCollectionDTO
     {
         public Guid Id { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class CollectionReportDetail
     {
         public DateTime? Date { get; set; }

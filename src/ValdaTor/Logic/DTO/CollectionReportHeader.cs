@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.Collections.Generic;
-
     public class CollectionReportHeader
     {
         public decimal TotalAmount { get; set; }

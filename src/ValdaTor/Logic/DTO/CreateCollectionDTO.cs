@@ -1,8 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-    using System.ComponentModel.DataAnnotations;
-
     public class CreateCollectionDTO
     {
         public Guid InstitutionId { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class CreateCollectionPlatformDTO
     {
         public Guid CollectionId { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.ComponentModel.DataAnnotations;
-
     public class InstitutionTypeDTO
     {
         public long Id { get; set; }

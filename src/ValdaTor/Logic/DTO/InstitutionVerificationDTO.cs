@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-    using System.ComponentModel.DataAnnotations;
     using Microsoft.AspNetCore.Http;
 
     public class InstitutionVerificationDTO

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class MerchantVerificationAction
     {
         public Guid bursarPersonId { get; set; }

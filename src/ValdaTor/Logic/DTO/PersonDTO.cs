@@ -1,8 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-    using System.ComponentModel.DataAnnotations;
-
     public class PersonDTO
     {
         public Guid Id { get; set; }

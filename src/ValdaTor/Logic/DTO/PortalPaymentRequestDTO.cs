@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System.ComponentModel.DataAnnotations;
-
     public class PortalPaymentRequestDTO
     {
         [Required]

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class StudentPaymentDTO : PortalPaymentRequestDTO
     {
         public long Id { get; set; }

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.DTO
 {
-    using System;
-
     public class TellerPersonDTO
     {
         public Guid Id { get; set; }

@@ -1,6 +1,5 @@
 namespace ValdaTor.Logic.Helpers
 {
-    using System;
     using System.Security.Cryptography;
 
     public static class SecurityHelper

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.Infrastructure
 {
-    using System;
-
     public class AppException : Exception
     {
         public AppException(string message) : base(message)

@@ -1,7 +1,5 @@
 namespace ValdaTor.Logic.RequestFeatures
 {
-    using System;
-
     public class CollectionParameters
     {
         public Guid InstitutionId { get; set; }

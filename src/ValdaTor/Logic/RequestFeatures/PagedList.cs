@@ -1,8 +1,5 @@
 namespace ValdaTor.Logic.RequestFeatures
 {
-    using System;
-    using System.Collections.Generic;
-
     public class PagedList<T> : List<T>
     {
         public MetaData MetaData { get; set; }

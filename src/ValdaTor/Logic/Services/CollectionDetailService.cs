@@ -1,12 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Threading.Tasks;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class CollectionDetailService : CrudService<CollectionDetail, CreateCollectionDetailDTO>, ICollectionDetailService
     {
         public CollectionDetailService(ValdaTorContext context) : base(context)

@@ -1,14 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using Mapster;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class CollectionFeeSplitService : CrudService<CollectionFeeSplit, CollectionFeeSplitDTO>, ICollectionFeeSplitService
     {
         public CollectionFeeSplitService(ValdaTorContext context) : base(context)

@@ -1,18 +1,7 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
-    using ValdaTor.Logic.Infrastructure;
     using ValdaTor.Logic.RequestFeatures;
-    using ValdaTor.Logic.Services.Interface;
 
     public class CollectionService : ICollectionService
     {

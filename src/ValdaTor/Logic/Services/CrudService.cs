@@ -1,15 +1,6 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
     using System.Linq.Expressions;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.Infrastructure;
 
     public abstract class CrudService<TEntity, TDto> where TEntity : Entity
     {

@@ -1,12 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class DepartmentService : CrudService<Department, DepartmentDTO>, IDepartmentService
     {
         public DepartmentService(ValdaTorContext context) : base(context)

@@ -1,16 +1,6 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
     using System.Linq.Expressions;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
 
     public class InstitutionDepartmentService : IInstitutionDepartmentService
     {

@@ -1,15 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class InstitutionTypeService : CrudService<InstitutionType, InstitutionTypeDTO>, IInstitutionTypeService
     {
         public InstitutionTypeService(ValdaTorContext context) : base(context)

@@ -1,14 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class LevelService : CrudService<Level, LevelDTO>, ILevelService
     {
         public LevelService(ValdaTorContext context) : base(context)

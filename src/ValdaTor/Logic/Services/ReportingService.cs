@@ -1,13 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
     using Report = System.Threading.Tasks.Task<ValdaTor.Logic.DTO.CollectionReportHeader>;
 
     public class ReportingService : IReportingService

@@ -1,12 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.Services.Interface;
-
     public class StateService : IStateService
     {
         private readonly ValdaTorContext _context;

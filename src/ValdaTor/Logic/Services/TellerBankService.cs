@@ -1,15 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
-
     public class TellerBankService : CrudService<TellerBank, TellerBankDTO>, ITellerBankService
     {
         public TellerBankService(ValdaTorContext context) : base(context)

@@ -1,11 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Threading.Tasks;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.Services.Interface;
-
     public class UserService : IUserService
     {
         private readonly ValdaTorContext _context;

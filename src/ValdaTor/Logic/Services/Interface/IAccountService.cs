@@ -1,10 +1,5 @@
 namespace ValdaTor.Logic.Services.Interface
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using ValdaTor.Logic.DTO;
-
     public interface IAccountService
     {
         Task<AuthResponseDTO> Login(LoginDTO model);

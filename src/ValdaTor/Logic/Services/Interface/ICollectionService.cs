@@ -1,9 +1,5 @@
 namespace ValdaTor.Logic.Services.Interface
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.RequestFeatures;
 
     public interface ICollectionService

@@ -1,9 +1,5 @@
 namespace ValdaTor.Logic.Services.Interface
 {
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using ValdaTor.Logic.DTO;
-
     public interface IPaymentGatewayService
     {
         Task<IEnumerable<PaymentGatewayDTO>> GetAllActiveGetPaymentGateway();

@@ -1,9 +1,5 @@
 namespace ValdaTor.Logic.Services.Interface
 {
-    using System;
-    using System.Threading.Tasks;
-    using ValdaTor.Logic.DTO;
-
     public interface IReportingService
     {
         Task<CollectionReportHeader> CollectionReportBy(Guid collectionId, Guid institutionId, long programmeId, long departmentId, long paymentGatewayId, DateTime dateFrom, DateTime dateTo);

@@ -1,0 +1,12 @@
+global using System;
+global using System.Collections.Generic;
+global using System.ComponentModel.DataAnnotations;
+global using System.Linq;
+global using System.Threading.Tasks;
+global using Mapster;
+global using Microsoft.EntityFrameworkCore;
+global using ValdaTor.Data;
+global using ValdaTor.Data.Models;
+global using ValdaTor.Logic.DTO;
+global using ValdaTor.Logic.Infrastructure;
+global using ValdaTor.Logic.Services.Interface;

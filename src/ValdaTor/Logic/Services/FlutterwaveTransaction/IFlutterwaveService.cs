@@ -1,10 +1,10 @@
 namespace ValdaTor.Logic.Services.FlutterwaveTransaction
 {
     using System.Threading.Tasks;
+    using ValdaTor.Logic.Services.FlutterwaveTransaction.Models;
 
-    // PLACEHOLDER: the payments work replaces this file
     public interface IFlutterwaveService
     {
-        Task<object> InitializeTransactionAsync(decimal amount, string email, string reference);
+        Task<FlutterwaveResponse> InitializeTransactionAsync(decimal amount, string email, string reference);
     }
 }

@@ -1,16 +1,19 @@
 namespace ValdaTor.Logic.Services.PaymentGatewayServices.Interface
 {
+    using System.Collections.Generic;
     using System.Threading.Tasks;
+    using PayStackDotNetSDK.Models.Inits;
+    using PayStackDotNetSDK.Models.Verifications;
     using ValdaTor.Logic.DTO;
 
-    // PLACEHOLDER: the payments work replaces this file
     public interface IPaystackService
     {
         Task<string> CreateSubAccount(PayStackSubaccount model);
-        Task<object> InitializeTransaction();
-        Task<object> InitializeTransaction(InitializeTransactioDto dto);
-        Task<object> GetPaymentSplits(string refid);
-        Task<object> ListBanks();
-        Task<object> validateAccountNumber(string accountNumber, string bankCode);
+        Task<Transaction> InitializeTransaction();
+        Task<Transaction> InitializeTransaction(InitializeTransactioDto dto);
+        Task<IDictionary<string, long>> GetPaymentSplits(string refid);
+        Task<IDictionary<string, string>> ListBanks();
+        Task<Verification> validateAccountNumber(string accountNumber, string bankCode);
+        Task<Verification> VerifyTransaction(string reference);
     }
 }

@@ -1,0 +1,54 @@
+namespace ValdaTor.Logic.Services.PaymentGatewayServices
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using Mapster;
+    using Microsoft.EntityFrameworkCore;
+    using PayStackDotNetSDK;
+    using PayStackDotNetSDK.Models.Inits;
+    using PayStackDotNetSDK.Models.SubAccounts;
+    using PayStackDotNetSDK.Models.Verifications;
+    using ValdaTor.Data;
+    using ValdaTor.Data.Models;
+    using ValdaTor.Logic.DTO;
+    using ValdaTor.Logic.Infrastructure;
+    using ValdaTor.Logic.Services.PaymentGatewayServices.Interface;
+
+    public class PaystackService : IPaystackService
+    {
+        private const long SampleAmount = 3000;
+        private const string SampleEmail = "payer@mail.example";
+        private readonly ValdaTorContext _context;
+
+        public PaystackService(ValdaTorContext context)
+        {
+            _context = context;
+        }
+
+        public async Task<string> CreateSubAccount(PayStackSubaccount model) => PayStackApi.CreateSubAccount(model.Adapt<SubAccount>()).SubaccountCode;
+
+        public async Task<Transaction> InitializeTransaction() => PayStackApi.InitializeTransaction(new Transaction { Amount = SampleAmount * 100, Email = SampleEmail });
+
+        public async Task<Transaction> InitializeTransaction(InitializeTransactioDto dto)
+        {
+            var payment = await _context.Set<StudentPayment>().FirstOrDefaultAsync(p => p.SystemReference == dto.Reference && !p.IsPaid)
+                ?? throw new AppException("Unknown or already paid payment reference");
+            var splits = await _context.Set<CollectionFeeSplit>().Where(s => s.CollectionId == payment.CollectionId && s.Active && s.VendorBankDetail.SubAccountCode != null)
+                .GroupBy(s => s.VendorBankDetail.SubAccountCode).Select(g => new { g.Key, Amount = g.Sum(s => s.Amount) }).ToDictionaryAsync(g => g.Key, g => (long)(g.Amount * 100));
+            var transaction = PayStackApi.InitializeTransaction(new Transaction { Amount = (long)(payment.Amount * 100), Email = payment.Email, Split = splits });
+            payment.GatewayReference = transaction.Reference;
+            payment.PaymentGatewayId = (await _context.Set<PaymentGateway>().FirstOrDefaultAsync(g => g.Name.ToLower() == dto.Gateway.ToLower()))?.Id;
+            await _context.SaveChangesAsync();
+            return transaction;
+        }
+
+        public async Task<IDictionary<string, long>> GetPaymentSplits(string refid) => PayStackApi.TransactionSplit(refid);
+
+        public async Task<IDictionary<string, string>> ListBanks() => PayStackApi.ListBanks();
+
+        public async Task<Verification> validateAccountNumber(string accountNumber, string bankCode) => PayStackApi.ResolveAccountNumber(accountNumber, bankCode);
+
+        public async Task<Verification> VerifyTransaction(string reference) => PayStackApi.VerifyTransaction(reference);
+    }
+}

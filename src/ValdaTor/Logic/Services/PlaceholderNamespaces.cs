@@ -1,7 +1,0 @@
-namespace ValdaTor.Logic.Services.FlutterwaveTransaction.Models
-{
-}
-
-namespace ValdaTor.Logic.Services.PaymentGatewayServices
-{
-}

@@ -1,4 +1,4 @@
-// Stand-in for the PayStackDotNetSDK package and Paystack's service: subaccounts and transactions kept in memory.
+// Stand-in for the PayStackDotNetSDK package and Paystack's service, in memory.
 namespace PayStackDotNetSDK
 {
     using System;

@@ -13,12 +13,8 @@ app.MapPost("/sms", (Sms sms) =>
     return Results.Ok();
 });
 
-app.MapPost("/v3/payments", (Payment payment) => Results.Ok(new
-{
-    status = "success",
-    message = "Hosted Link",
-    data = new { link = $"https://checkout.flutterwave.example/pay/{payment.Tx_Ref}?amount={payment.Amount}" }
-}));
+app.MapPost("/v3/payments", (Payment payment) =>
+    Results.Ok(new { status = "success", message = "Hosted Link", data = new { link = $"https://checkout.flutterwave.example/pay/{payment.Tx_Ref}?amount={payment.Amount}" } }));
 
 app.Run();
 

@@ -25,7 +25,7 @@ namespace ValdaTor.Logic.Services
             var payment = await _context.Set<StudentPayment>().FirstOrDefaultAsync(p => p.InvoiceNumber == request.InvoiceNumber);
             var detail = await _context.Set<CollectionDetail>().FirstOrDefaultAsync(d => d.CollectionId == collection.Id && d.Active
                 && d.LevelId == request.LevelId && d.ProgrammeId == request.ProgrammeId && d.InstitutionDepartmentId == request.InstitutionDepartmentId);
-            var refusal = !collection.Active ? "Collection is not active" : payment?.IsPaid == true ? "Invoice already paid" : detail == null ? "No fee of this collection fits the student" : null;
+            var refusal = !collection.Active ? "Collection is not active" : payment?.IsPaid == true ? "Invoice already paid" : detail == null ? "No fee fits the student" : null;
             if (refusal == null)
             {
                 payment ??= _context.Add(new StudentPayment { DateCreated = DateTime.Now }).Entity;

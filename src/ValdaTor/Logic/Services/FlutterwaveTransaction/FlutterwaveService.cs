@@ -25,8 +25,8 @@ namespace ValdaTor.Logic.Services.FlutterwaveTransaction
         {
             var client = _httpClientFactory.CreateClient();
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", _appSettings.FlutterwaveSecretKey);
-            var request = new FlutterwaveRequest { TxRef = reference, Amount = amount, RedirectUrl = _appSettings.AppUrl, Customer = new FlutterwaveCustomer { Email = email } };
-            var response = await client.PostAsJsonAsync(_appSettings.FlutterwaveUrl + "/v3/payments", request, SnakeCase);
+            var response = await client.PostAsJsonAsync(_appSettings.FlutterwaveUrl + "/v3/payments",
+                new FlutterwaveRequest { TxRef = reference, Amount = amount, RedirectUrl = _appSettings.AppUrl, Customer = new FlutterwaveCustomer { Email = email } }, SnakeCase);
             return await response.Content.ReadFromJsonAsync<FlutterwaveResponse>(SnakeCase);
         }
     }

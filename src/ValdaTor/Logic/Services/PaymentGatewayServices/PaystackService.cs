@@ -33,9 +33,9 @@ namespace ValdaTor.Logic.Services.PaymentGatewayServices
         public async Task<Transaction> InitializeTransaction(InitializeTransactioDto dto)
         {
             var payment = await _context.Set<StudentPayment>().FirstOrDefaultAsync(p => p.SystemReference == dto.Reference && !p.IsPaid)
-                ?? throw new AppException("Unknown or already paid payment reference");
+                ?? throw new AppException("Payment not found or already paid");
             var splits = await _context.Set<CollectionFeeSplit>().Where(s => s.CollectionId == payment.CollectionId && s.Active && s.VendorBankDetail.SubAccountCode != null)
-                .GroupBy(s => s.VendorBankDetail.SubAccountCode).Select(g => new { g.Key, Amount = g.Sum(s => s.Amount) }).ToDictionaryAsync(g => g.Key, g => (long)(g.Amount * 100));
+                .GroupBy(s => s.VendorBankDetail.SubAccountCode).ToDictionaryAsync(g => g.Key, g => (long)(g.Sum(s => s.Amount) * 100));
             var transaction = PayStackApi.InitializeTransaction(new Transaction { Amount = (long)(payment.Amount * 100), Email = payment.Email, Split = splits });
             payment.GatewayReference = transaction.Reference;
             payment.PaymentGatewayId = (await _context.Set<PaymentGateway>().FirstOrDefaultAsync(g => g.Name.ToLower() == dto.Gateway.ToLower()))?.Id;

@@ -1,14 +1,7 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
     using System.IO;
-    using System.Threading.Tasks;
     using Microsoft.AspNetCore.Http;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Services.Interface;
 
     public class PaymentGatewayService : CrudService<PaymentGateway, PaymentGatewayDTO>, IPaymentGatewayService
     {

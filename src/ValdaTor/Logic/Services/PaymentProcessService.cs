@@ -1,15 +1,6 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
-    using ValdaTor.Logic.Services.Interface;
 
     public class PaymentProcessService : IPaymentProcessService
     {

@@ -1,15 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Infrastructure;
-    using ValdaTor.Logic.Services.Interface;
     using ValdaTor.Logic.Services.PaymentGatewayServices.Interface;
 
     public class StudentPaymentService : IStudentPaymentService

@@ -4,7 +4,6 @@ namespace ValdaTor.Logic.Services.FlutterwaveTransaction
     using System.Net.Http.Headers;
     using System.Net.Http.Json;
     using System.Text.Json;
-    using System.Threading.Tasks;
     using Microsoft.Extensions.Options;
     using ValdaTor.Logic.Helpers.SupportModel;
     using ValdaTor.Logic.Services.FlutterwaveTransaction.Models;

@@ -1,6 +1,5 @@
 namespace ValdaTor.Logic.Services.FlutterwaveTransaction
 {
-    using System.Threading.Tasks;
     using ValdaTor.Logic.Services.FlutterwaveTransaction.Models;
 
     public interface IFlutterwaveService

@@ -1,18 +1,9 @@
 namespace ValdaTor.Logic.Services.PaymentGatewayServices
 {
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
     using PayStackDotNetSDK;
     using PayStackDotNetSDK.Models.Inits;
     using PayStackDotNetSDK.Models.SubAccounts;
     using PayStackDotNetSDK.Models.Verifications;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Infrastructure;
     using ValdaTor.Logic.Services.PaymentGatewayServices.Interface;
 
     public class PaystackService : IPaystackService

@@ -1,10 +1,7 @@
 namespace ValdaTor.Logic.Services.PaymentGatewayServices.Interface
 {
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
     using PayStackDotNetSDK.Models.Inits;
     using PayStackDotNetSDK.Models.Verifications;
-    using ValdaTor.Logic.DTO;
 
     public interface IPaystackService
     {

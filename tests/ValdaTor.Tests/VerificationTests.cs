@@ -43,7 +43,7 @@ namespace ValdaTor.Tests
         }
 
         [Fact]
-        public async Task AddedUserActivatesByLinkOnceAndIsListed()
+        public async Task AddedUserActivatesByLinkOnce()
         {
             var school = _app.SeedSchool("vu");
             var bursar = await _app.SignIn(school.Bursar.Username, School.BursarPassword);

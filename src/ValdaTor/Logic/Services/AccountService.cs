@@ -1,27 +1,16 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
     using System.IdentityModel.Tokens.Jwt;
     using System.IO;
-    using System.Linq;
     using System.Linq.Expressions;
     using System.Security.Claims;
     using System.Text;
-    using System.Threading.Tasks;
-    using Mapster;
     using Microsoft.AspNetCore.Http;
-    using Microsoft.EntityFrameworkCore;
     using Microsoft.Extensions.Options;
     using Microsoft.IdentityModel.Tokens;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
     using ValdaTor.Logic.CronJob.Interface;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
     using ValdaTor.Logic.Helpers.SupportModel;
-    using ValdaTor.Logic.Infrastructure;
-    using ValdaTor.Logic.Services.Interface;
 
     public class AccountService : IAccountService
     {

@@ -1,16 +1,7 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Threading.Tasks;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
     using ValdaTor.Logic.CronJob.Interface;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
-    using ValdaTor.Logic.Services.Interface;
 
     public class InstitutionService : CrudService<ApiAccess, ApiAccess>, IInstitutionService
     {

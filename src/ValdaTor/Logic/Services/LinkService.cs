@@ -1,12 +1,6 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
     using System.Linq.Expressions;
-    using System.Threading.Tasks;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.Services.Interface;
 
     public class LinkService : ILinkService
     {

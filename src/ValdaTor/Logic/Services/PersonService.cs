@@ -1,16 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Threading.Tasks;
-    using Mapster;
-    using Microsoft.EntityFrameworkCore;
-    using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using ValdaTor.Logic.Infrastructure;
-    using ValdaTor.Logic.Services.Interface;
-
     public class PersonService : IPersonService
     {
         private readonly ValdaTorContext _context;

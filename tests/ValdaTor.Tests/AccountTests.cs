@@ -1,16 +1,8 @@
 namespace ValdaTor.Tests
 {
     using System.IO;
-    using System.Linq;
-    using System.Net;
-    using System.Net.Http;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
     using Microsoft.Extensions.DependencyInjection;
-    using ValdaTor.Data.Models;
     using ValdaTor.Logic.CronJob;
-    using ValdaTor.Logic.DTO;
-    using Xunit;
 
     public class AccountTests : IClassFixture<AppFactory>
     {

@@ -1,11 +1,7 @@
 namespace ValdaTor.Tests
 {
-    using System;
     using System.IO;
-    using System.Net.Http;
     using System.Net.Http.Headers;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
     using Microsoft.AspNetCore.Hosting;
     using Microsoft.AspNetCore.Mvc.Testing;
     using Microsoft.Extensions.DependencyInjection;
@@ -13,7 +9,6 @@ namespace ValdaTor.Tests
     using ValdaTor.Api;
     using ValdaTor.Api.MidddleWares.Interface;
     using ValdaTor.Data;
-    using ValdaTor.Logic.DTO;
 
     public class AppFactory : WebApplicationFactory<Program>
     {

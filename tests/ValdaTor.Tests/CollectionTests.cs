@@ -1,13 +1,5 @@
 namespace ValdaTor.Tests
 {
-    using System;
-    using System.Linq;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using Xunit;
-
     public class CollectionTests : IClassFixture<AppFactory>
     {
         private const string Api = "/api/Collection/";

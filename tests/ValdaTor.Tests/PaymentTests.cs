@@ -1,14 +1,7 @@
 namespace ValdaTor.Tests
 {
-    using System.Linq;
-    using System.Net.Http;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
     using PayStackDotNetSDK;
     using PayStackDotNetSDK.Models.Inits;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using Xunit;
 
     public class PaymentTests : IClassFixture<AppFactory>
     {

@@ -1,12 +1,7 @@
 namespace ValdaTor.Tests
 {
-    using System;
-    using System.Threading.Tasks;
     using Microsoft.Extensions.DependencyInjection;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Services.Interface;
-    using Xunit;
 
     public class ReportTests : IClassFixture<AppFactory>
     {

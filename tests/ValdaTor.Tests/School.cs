@@ -1,9 +1,6 @@
 namespace ValdaTor.Tests
 {
-    using System;
     using ValdaTor.Data;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
 
     public class School

@@ -1,13 +1,6 @@
 namespace ValdaTor.Tests
 {
-    using System.Net;
-    using System.Net.Http;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
     using ValdaTor.Logic.Helpers;
-    using Xunit;
 
     public class SignInTests : IClassFixture<AppFactory>
     {

@@ -1,14 +1,5 @@
 namespace ValdaTor.Tests
 {
-    using System.Linq;
-    using System.Net;
-    using System.Net.Http;
-    using System.Net.Http.Json;
-    using System.Threading.Tasks;
-    using ValdaTor.Data.Models;
-    using ValdaTor.Logic.DTO;
-    using Xunit;
-
     public class VendorTests : IClassFixture<AppFactory>
     {
         private readonly AppFactory _app;

@@ -1,0 +1,9 @@
+global using System;
+global using System.Linq;
+global using System.Net;
+global using System.Net.Http;
+global using System.Net.Http.Json;
+global using System.Threading.Tasks;
+global using ValdaTor.Data.Models;
+global using ValdaTor.Logic.DTO;
+global using Xunit;

@@ -42,6 +42,15 @@ namespace ValdaTor.Tests
             return CreateClient().SendAsync(request);
         }
 
+        public HttpClient PortalClient(string apiKey, string collectionKey)
+        {
+            var client = CreateClient();
+            client.DefaultRequestHeaders.Add("apiKey", apiKey);
+            client.DefaultRequestHeaders.Add("API-KEY", apiKey);
+            client.DefaultRequestHeaders.Add("collectionKey", collectionKey);
+            return client;
+        }
+
         public async Task<HttpClient> SignIn(string username = AdminUsername, string password = AdminPassword)
         {
             var response = await Login(username, password);

@@ -43,8 +43,8 @@ namespace ValdaTor.Tests
         [Fact]
         public async Task PortalPayment()
         {
-            var client = Client("API-pay", "KEY-pay");
-            var page = await (await client.PostAsJsonAsync(Portal + "Gateway", Student(_app.SeedSchool("pay")))).Content.ReadFromJsonAsync<PaymentSkinDTO>();
+            var client = _app.PortalClient("API-pay", "KEY-pay");
+            var page = await (await client.PostAsJsonAsync(Portal + "Gateway", _app.SeedSchool("pay").Student("INV-pay", 0))).Content.ReadFromJsonAsync<PaymentSkinDTO>();
             Assert.Equal((10000m, "Paystack"), (page.Payment.Amount, page.Gateways.Single().PaymentGatewayName));
             var reference = page.Payment.SystemReference;
             var init = new { Gateway = "Paystack", Reference = reference };
@@ -61,25 +61,11 @@ namespace ValdaTor.Tests
         [Fact]
         public async Task GatewayRefusals()
         {
-            var student = Student(_app.SeedSchool("ref"));
-            async Task<int> Code(string api, string key) => (int)(await Client(api, key).PostAsJsonAsync(Portal + "Gateway", student)).StatusCode;
+            var student = _app.SeedSchool("ref").Student("INV-ref", 0);
+            async Task<int> Code(string api, string key) => (int)(await _app.PortalClient(api, key).PostAsJsonAsync(Portal + "Gateway", student)).StatusCode;
             Assert.Equal((404, 401, 404), (await Code("", "KEY-ref"), await Code("API-no", "KEY-ref"), await Code("API-ref", "KEY-no")));
             student.LevelId = 0;
             Assert.Equal(400, await Code("API-ref", "KEY-ref"));
-        }
-
-        private static PortalPaymentRequestDTO Student(School s) => new()
-        {
-            InvoiceNumber = s.ApiAccess.ApiKey, FirstName = "A", LastName = "B", Email = "a@b.example", MatricNumber = "M", LevelId = s.Level.Id, ProgrammeId = s.Programme.Id, InstitutionDepartmentId = s.Department.Id
-        };
-
-        private HttpClient Client(string apiKey, string collectionKey)
-        {
-            var client = _app.CreateClient();
-            client.DefaultRequestHeaders.Add("apiKey", apiKey);
-            client.DefaultRequestHeaders.Add("API-KEY", apiKey);
-            client.DefaultRequestHeaders.Add("collectionKey", collectionKey);
-            return client;
         }
 
         private static MultipartFormDataContent Form(string name) => new() { { new StringContent(name), "Name" } };

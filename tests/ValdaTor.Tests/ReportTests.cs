@@ -1,72 +1,77 @@
 namespace ValdaTor.Tests
 {
-    using Microsoft.Extensions.DependencyInjection;
-    using ValdaTor.Logic.Services.Interface;
+    using PayStackDotNetSDK;
+    using PayStackDotNetSDK.Models.Inits;
 
-    public class ReportTests : IClassFixture<AppFactory>
+    public class ReportTests : IClassFixture<AppFactory>, IAsyncLifetime
     {
         private readonly AppFactory _app;
         private readonly School _school;
-        private readonly long _chemistry;
+        private long _chemistry;
 
         public ReportTests(AppFactory app)
         {
             _app = app;
             _school = app.SeedSchool(Guid.NewGuid().ToString("N")[..8]);
-            _chemistry = Pay();
         }
 
         [Fact]
         public async Task InflowReportsSumPaidPayments()
         {
-            var id = _school.Institution.Id;
-            Assert.Equal((10000m, 1), await Run(r => r.CollectionReportBy(default, id, 0, _chemistry, 0, default, default)));
-            Assert.Equal((20000m, 2), await Run(r => r.DailyCollectionReport(id)));
-            Assert.Equal((0m, 0), await Run(r => r.CollectionReportByDateRange(id, DateTime.Today.AddDays(1), default)));
-            Assert.Equal(20000m, await Run(r => r.ResolveTotalCollectionSum(id, default)));
+            var id = "?institutionId=" + _school.Institution.Id;
+            Assert.Equal((10000m, 1), await Report($"CollectionReportBy{id}&departmentId={_chemistry}"));
+            Assert.Equal((20000m, 2), await Report("DailyCollectionReport" + id));
+            Assert.Equal((0m, 0), await Report($"CollectionReportByDateRange{id}&DateFrom={DateTime.Today.AddDays(1):yyyy-MM-dd}"));
+            Assert.Equal("20000", await _app.CreateClient().GetStringAsync("/api/Reporting/TotalCollectionSumByInstitution" + id));
         }
 
         [Fact]
         public async Task OutflowReportsSumSplits()
         {
-            var (id, session) = (_school.Institution.Id, _school.Session.Id);
-            Assert.Equal((16000m, 2), await Run(r => r.GetPaymentByCollectionByPrimaryVendor(id, _school.Collection.Id, default, default)));
-            Assert.Equal((4000m, 2), await Run(r => r.GetBankOutflowBySecondaryBeneficiaries(id, _school.Bank.Id, session, default, default)));
-            Assert.Equal((2000m, 1), await Run(r => r.GetPaymentByOutflowDepartment(_school.SecondaryAccount.VendorId, session, _chemistry, default, default)));
-            Assert.Equal(4000m, await Run(r => r.ResolveTotalCollectionOutflowSum(id, default)));
+            var (id, session) = ("?institutionId=" + _school.Institution.Id, "&sessionId=" + _school.Session.Id);
+            Assert.Equal((16000m, 2), await Report($"GetPaymentByCollectionByPrimaryVendor{id}&collectionId={_school.Collection.Id}"));
+            Assert.Equal((4000m, 2), await Report($"GetBankOutflowBySecondaryBeneficiaries{id}&bankId={_school.Bank.Id}{session}"));
+            Assert.Equal((2000m, 1), await Report($"GetPaymentByOutflowDepartment?vendorId={_school.SecondaryAccount.VendorId}{session}&departmentId={_chemistry}"));
+            Assert.Equal("4000", await _app.CreateClient().GetStringAsync("/api/Reporting/ResolveTotalCollectionOutflowSum" + id));
         }
 
         [Fact]
         public async Task PaidSwitchPicksPaidOrUnpaidInvoices()
         {
-            var (id, collection, session) = (_school.Institution.Id, _school.Collection.Id, _school.Session.Id);
-            Assert.Equal((20000m, 2), await Run(r => r.GetPaymentByCollectionSession(id, collection, session, true, default, default)));
-            Assert.Equal((10000m, 1), await Run(r => r.GetPaymentByCollectionSession(id, collection, session, false, default, default)));
+            var query = $"GetPaymentByCollectionSession?institutionId={_school.Institution.Id}&collectionId={_school.Collection.Id}&sessionId={_school.Session.Id}&isInvoicdPaid=";
+            Assert.Equal((20000m, 2), await Report(query + "true"));
+            Assert.Equal((10000m, 1), await Report(query + "false"));
         }
 
-        private long Pay() => _app.Db(db =>
+        public async Task InitializeAsync()
         {
-            var chemistry = new InstitutionDepartment { InstitutionFacultyId = _school.Department.InstitutionFacultyId, DepartmentId = _school.Department.DepartmentId };
-            db.Add(chemistry);
-            db.SaveChanges();
-            foreach (var (department, paid) in new[] { (_school.Department.Id, true), (chemistry.Id, true), (chemistry.Id, false) })
+            _chemistry = _app.Db(db =>
             {
-                var payment = new StudentPayment { CollectionId = _school.Collection.Id, ProgrammeId = _school.Programme.Id, SessionId = _school.Session.Id, InstitutionDepartmentId = department, Amount = 10000, IsPaid = paid, DatePaid = paid ? DateTime.Now : null };
-                foreach (var (account, amount) in paid ? new[] { (_school.SecondaryAccount.Id, 2000m), (_school.PrimaryAccount.Id, 8000m) } : [])
+                var chemistry = new InstitutionDepartment { InstitutionFacultyId = _school.Department.InstitutionFacultyId, DepartmentId = _school.Department.DepartmentId };
+                db.Add(new CollectionDetail { CollectionId = _school.Collection.Id, LevelId = _school.Level.Id, ProgrammeId = _school.Programme.Id, InstitutionDepartment = chemistry, Amount = 10000 });
+                db.SaveChanges();
+                return chemistry.Id;
+            });
+            var client = _app.PortalClient(_school.ApiAccess.ApiKey, _school.Collection.CollectionKey);
+            foreach (var (invoice, department) in new[] { ("1", 0), ("2", _chemistry), ("3", _chemistry) })
+            {
+                var page = await (await client.PostAsJsonAsync("/api/Kulpaypayment/Gateway", _school.Student(invoice + _school.ApiAccess.ApiKey, department))).Content.ReadFromJsonAsync<PaymentSkinDTO>();
+                if (invoice != "3")
                 {
-                    db.Add(new PaymentSplit { StudentPayment = payment, VendorBankDetailId = account, Amount = amount });
+                    var init = new { Gateway = "paystack", Reference = page.Payment.SystemReference };
+                    var reference = (await (await client.PostAsJsonAsync("/api/PaymentGateway/InitializeTransaction", init)).Content.ReadFromJsonAsync<Transaction>()).Reference;
+                    PayStackApi.MarkPaid(reference);
+                    await client.PostAsync("/api/Kulpaypayment/ValidatePaymentBySwitchReference?gatewayReference=" + reference, null);
                 }
-                db.Add(payment);
             }
-            db.SaveChanges();
-            return chemistry.Id;
-        });
+        }
 
-        private async Task<object> Run<T>(Func<IReportingService, Task<T>> call)
+        public Task DisposeAsync() => Task.CompletedTask;
+
+        private async Task<(decimal, int)> Report(string action)
         {
-            using var scope = _app.Services.CreateScope();
-            var result = await call(scope.ServiceProvider.GetRequiredService<IReportingService>());
-            return result is CollectionReportHeader report ? (report.TotalAmount, report.TotalCount) : result;
+            var report = await _app.CreateClient().GetFromJsonAsync<CollectionReportHeader>("/api/Reporting/" + action);
+            return (report.TotalAmount, report.TotalCount);
         }
     }
 }

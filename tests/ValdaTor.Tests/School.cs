@@ -39,6 +39,11 @@ namespace ValdaTor.Tests
             db.SaveChanges();
         }
 
+        public PortalPaymentRequestDTO Student(string invoice, long department) => new()
+        {
+            InvoiceNumber = invoice, FirstName = "A", LastName = "B", Email = "a@b.example", MatricNumber = "M", LevelId = Level.Id, ProgrammeId = Programme.Id, InstitutionDepartmentId = department > 0 ? department : Department.Id
+        };
+
         private VendorBankDetail Account(bool primary, string number) => new VendorBankDetail
         {
             Vendor = new Vendor { InstitutionId = Institution.Id, Name = primary ? "School Account" : "Sports Club", IsPrimary = primary },

@@ -3,7 +3,6 @@ namespace ValdaTor.Logic.DTO
     public class CollectionFeeSplitDTO : CreateCollectionFeeSplitDTO
     {
         public long Id { get; set; }
-        public string VendorBankDetailAccountName { get; set; }
         public bool Active { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 namespace ValdaTor.Logic.Services
 {
-    using Report = System.Threading.Tasks.Task<ValdaTor.Logic.DTO.CollectionReportHeader>;
 
     public class ReportingService : IReportingService
     {
@@ -8,55 +7,55 @@ namespace ValdaTor.Logic.Services
 
         public ReportingService(ValdaTorContext context) => _context = context;
 
-        public Report CollectionReportBy(Guid collection, Guid institution, long programme, long department, long gateway, DateTime from, DateTime to) => Inflow(Payments(institution, from, to, 0, programme, department, collection).Where(p => gateway == 0 || p.PaymentGatewayId == gateway));
+        public Task<CollectionReportHeader> CollectionReportBy(Guid collectionId, Guid institutionId, long programmeId, long departmentId, long paymentGatewayId, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, 0, programmeId, departmentId, collectionId).Where(p => paymentGatewayId == 0 || p.PaymentGatewayId == paymentGatewayId));
 
-        public Report DailyCollectionReport(Guid institution) => Inflow(Payments(institution, DateTime.Today, DateTime.Today));
+        public Task<CollectionReportHeader> DailyCollectionReport(Guid institutionId) => Inflow(Payments(institutionId, DateTime.Today, DateTime.Today));
 
-        public Report MonthlyCollectionReport(Guid institution) => Inflow(Payments(institution, DateTime.Today.AddDays(1 - DateTime.Today.Day)));
+        public Task<CollectionReportHeader> MonthlyCollectionReport(Guid institutionId) => Inflow(Payments(institutionId, DateTime.Today.AddDays(1 - DateTime.Today.Day)));
 
-        public Report CollectionReportByDateRange(Guid institution, DateTime from, DateTime to) => Inflow(Payments(institution, from, to));
+        public Task<CollectionReportHeader> CollectionReportByDateRange(Guid institutionId, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo));
 
-        public Task<decimal> ResolveTotalCollectionSum(Guid institution, Guid collection) => Payments(institution, collection: collection).SumAsync(p => p.Amount);
+        public Task<decimal> ResolveTotalCollectionSum(Guid institutionId, Guid collectionId) => Payments(institutionId, collectionId: collectionId).SumAsync(p => p.Amount);
 
-        public Report GetPaymentByCollectionByPrimaryVendor(Guid institution, Guid collection, DateTime from, DateTime to) => Outflow(Payments(institution, from, to, collection: collection), true);
+        public Task<CollectionReportHeader> GetPaymentByCollectionByPrimaryVendor(Guid institutionId, Guid collectionId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, collectionId: collectionId), true);
 
-        public Report GetPaymentByCollectionProgramme(Guid institution, Guid collection, long session, long programme, bool paid, DateTime from, DateTime to) => Inflow(Payments(institution, from, to, session, programme, 0, collection, paid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionProgramme(Guid institutionId, Guid collectionId, long sessionId, long programmeId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, programmeId, 0, collectionId, isInvoicdPaid));
 
-        public Report GetPaymentByCollectionDepartment(Guid institution, Guid collection, long session, long department, bool paid, DateTime from, DateTime to) => Inflow(Payments(institution, from, to, session, 0, department, collection, paid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionDepartment(Guid institutionId, Guid collectionId, long sessionId, long departmentId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, departmentId, collectionId, isInvoicdPaid));
 
-        public Report GetPaymentByCollectionSession(Guid institution, Guid collection, long session, bool paid, DateTime from, DateTime to) => Inflow(Payments(institution, from, to, session, 0, 0, collection, paid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionSession(Guid institutionId, Guid collectionId, long sessionId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, 0, collectionId, isInvoicdPaid));
 
-        public async Task<decimal> ResolveTotalCollectionOutflowSum(Guid institution, Guid collection) => (await Outflow(Payments(institution, collection: collection), false)).TotalAmount;
+        public async Task<decimal> ResolveTotalCollectionOutflowSum(Guid institutionId, Guid collectionId) => (await Outflow(Payments(institutionId, collectionId: collectionId), false)).TotalAmount;
 
-        public Report GetPaymentByCollectionByPrimaryVendorBanks(Guid institution, long bank, long session, DateTime from, DateTime to) => Outflow(Payments(institution, from, to, session), true, bank);
+        public Task<CollectionReportHeader> GetPaymentByCollectionByPrimaryVendorBanks(Guid institutionId, long bankId, long sessionId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, sessionId), true, bankId);
 
-        public Report GetVendorsOutflowDetailsBySession(long vendor, long session, DateTime from, DateTime to) => Outflow(Payments(default, from, to, session), null, 0, vendor);
+        public Task<CollectionReportHeader> GetVendorsOutflowDetailsBySession(long vendorId, long sessionId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(default, dateFrom, dateTo, sessionId), null, 0, vendorId);
 
-        public Report GetPaymentByOutflowDepartment(long vendor, long session, long department, DateTime from, DateTime to) => Outflow(Payments(default, from, to, session, 0, department), null, 0, vendor);
+        public Task<CollectionReportHeader> GetPaymentByOutflowDepartment(long vendorId, long sessionId, long departmentId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(default, dateFrom, dateTo, sessionId, 0, departmentId), null, 0, vendorId);
 
-        public Report GetVendorsOutflowDetailsByProgramme(long vendor, long session, long programme, DateTime from, DateTime to) => Outflow(Payments(default, from, to, session, programme), null, 0, vendor);
+        public Task<CollectionReportHeader> GetVendorsOutflowDetailsByProgramme(long vendorId, long sessionId, long programmeId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(default, dateFrom, dateTo, sessionId, programmeId), null, 0, vendorId);
 
-        public Report GetBankOutflowBySecondaryBeneficiaries(Guid institution, long bank, long session, DateTime from, DateTime to) => Outflow(Payments(institution, from, to, session), false, bank);
+        public Task<CollectionReportHeader> GetBankOutflowBySecondaryBeneficiaries(Guid institutionId, long bankId, long sessionId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, sessionId), false, bankId);
 
-        public Report GetBankOutflowDetailsByDepartment(Guid institution, long bank, long session, long department, DateTime from, DateTime to) => Outflow(Payments(institution, from, to, session, 0, department), false, bank);
+        public Task<CollectionReportHeader> GetBankOutflowDetailsByDepartment(Guid institutionId, long bankId, long sessionId, long departmentId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, departmentId), false, bankId);
 
-        public Report GetBankOutflowDetailsByProgramme(Guid institution, long bank, long session, long programme, DateTime from, DateTime to) => Outflow(Payments(institution, from, to, session, programme), false, bank);
+        public Task<CollectionReportHeader> GetBankOutflowDetailsByProgramme(Guid institutionId, long bankId, long sessionId, long programmeId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, sessionId, programmeId), false, bankId);
 
-        private IQueryable<StudentPayment> Payments(Guid institution, DateTime from = default, DateTime to = default, long session = 0, long programme = 0, long department = 0, Guid collection = default, bool paid = true) =>
-            _context.Set<StudentPayment>().Where(p => p.IsPaid == paid && (p.DatePaid ?? p.DateCreated) >= from && (to == default || (p.DatePaid ?? p.DateCreated) < to.Date.AddDays(1))
-                && (institution == default || p.Collection.InstitutionId == institution) && (collection == default || p.CollectionId == collection)
-                && (session == 0 || p.SessionId == session) && (programme == 0 || p.ProgrammeId == programme) && (department == 0 || p.InstitutionDepartmentId == department));
+        private IQueryable<StudentPayment> Payments(Guid institutionId, DateTime dateFrom = default, DateTime dateTo = default, long sessionId = 0, long programmeId = 0, long departmentId = 0, Guid collectionId = default, bool isInvoicdPaid = true) =>
+            _context.Set<StudentPayment>().Where(p => p.IsPaid == isInvoicdPaid && (p.DatePaid ?? p.DateCreated) >= dateFrom && (dateTo == default || (p.DatePaid ?? p.DateCreated) < dateTo.Date.AddDays(1))
+                && (institutionId == default || p.Collection.InstitutionId == institutionId) && (collectionId == default || p.CollectionId == collectionId)
+                && (sessionId == 0 || p.SessionId == sessionId) && (programmeId == 0 || p.ProgrammeId == programmeId) && (departmentId == 0 || p.InstitutionDepartmentId == departmentId));
 
-        private static Report Inflow(IQueryable<StudentPayment> payments) => Header(payments.Select(p => new CollectionReportDetail
+        private static Task<CollectionReportHeader> Inflow(IQueryable<StudentPayment> payments) => Header(payments.Select(p => new CollectionReportDetail
         {
             Date = p.DatePaid ?? p.DateCreated, InvoiceNumber = p.InvoiceNumber, SystemReference = p.SystemReference, StudentName = p.FirstName + " " + p.LastName,
             CollectionName = p.Collection.Name, SessionName = p.Session.Name, ProgrammeName = p.Programme.Name, DepartmentName = p.InstitutionDepartment.Department.Name,
             GatewayName = p.PaymentGateway.Name, Amount = p.Amount
         }));
 
-        private Report Outflow(IQueryable<StudentPayment> payments, bool? primary, long bank = 0, long vendor = 0) => Header(from s in _context.Set<PaymentSplit>()
+        private Task<CollectionReportHeader> Outflow(IQueryable<StudentPayment> payments, bool? primary, long bankId = 0, long vendorId = 0) => Header(from s in _context.Set<PaymentSplit>()
             let a = s.VendorBankDetail let p = s.StudentPayment
-            where payments.Contains(p) && (primary == null || a.Vendor.IsPrimary == primary) && (bank == 0 || a.BankId == bank) && (vendor == 0 || a.VendorId == vendor)
+            where payments.Contains(p) && (primary == null || a.Vendor.IsPrimary == primary) && (bankId == 0 || a.BankId == bankId) && (vendorId == 0 || a.VendorId == vendorId)
             select new CollectionReportDetail
             {
                 Date = s.Date, InvoiceNumber = p.InvoiceNumber, SystemReference = p.SystemReference, StudentName = p.FirstName + " " + p.LastName,
@@ -64,7 +63,7 @@ namespace ValdaTor.Logic.Services
                 GatewayName = p.PaymentGateway.Name, VendorName = a.Vendor.Name, BankName = a.Bank.Name, Amount = s.Amount
             });
 
-        private static async Report Header(IQueryable<CollectionReportDetail> query)
+        private static async Task<CollectionReportHeader> Header(IQueryable<CollectionReportDetail> query)
         {
             var rows = await query.ToListAsync();
             return new CollectionReportHeader { TotalAmount = rows.Sum(d => d.Amount), TotalCount = rows.Count, Details = rows };

@@ -152,11 +152,11 @@ namespace ValdaTor.Api.Controllers
         public async Task<ActionResult<bool>> PersonVerification([FromForm] PersonVerificationDTO personVerificationDTO)
         {
             var contentRootPath = Path.Combine("Resources", "VerificationDoc");
-            if (!Directory.Exists(contentRootPath))
-            {
-                Directory.CreateDirectory(contentRootPath);
-            }
             var path = Path.Combine(_webHostingEnvironment.ContentRootPath, contentRootPath);
+            if (!Directory.Exists(path))
+            {
+                Directory.CreateDirectory(path);
+            }
             var route = contentRootPath;
             var result = await _accountService.UploadPersonDocument(personVerificationDTO, path, route);
             return result;
@@ -166,11 +166,11 @@ namespace ValdaTor.Api.Controllers
         public async Task<ActionResult<bool>> InstitutionVerification([FromForm] InstitutionVerificationDTO institutionVerificationDTO)
         {
             var contentRootPath = Path.Combine("Resources", "VerificationDoc");
-            if (!Directory.Exists(contentRootPath))
-            {
-                Directory.CreateDirectory(contentRootPath);
-            }
             var path = Path.Combine(_webHostingEnvironment.ContentRootPath, contentRootPath);
+            if (!Directory.Exists(path))
+            {
+                Directory.CreateDirectory(path);
+            }
             var route = contentRootPath;
             var result = await _accountService.UpdateInstitutionSignUp(institutionVerificationDTO, path, route);
             return result;
@@ -241,12 +241,14 @@ namespace ValdaTor.Api.Controllers
             return await _accountService.RequestResetPasswordThroughEmail(username);
         }
 
+        [AuthorizeRole("1")]
         [HttpPost("[action]")]
         public async Task<bool> ResolveOnboardingStatus(Guid personId, OnboardingStatus status)
         {
             return await _accountService.UpdateOnboardingStatus(personId, status);
         }
 
+        [AuthorizeRole("1")]
         [HttpGet("[action]")]
         public async Task<string> GetVerificationRequests()
         {
@@ -255,11 +257,13 @@ namespace ValdaTor.Api.Controllers
             return _payloadSecurity.AESEncryptWithVector(JsonConvert.SerializeObject(data).ToString());
         }
 
+        [AuthorizeRole("1")]
         [HttpGet("[action]")]
         public async Task<long> GetUsersAwaitingVerificationCount()
         {
             return await _accountService.GetUsersAwaitingVerificationCount();
         }
+        [AuthorizeRole("1")]
         [HttpPost("[action]")]
         public async Task<IActionResult> MerchantVerificationAction([FromHeader] string token, [FromHeader] string encryptedpayload)
         {

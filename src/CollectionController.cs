@@ -12,6 +12,7 @@ namespace ValdaTor.Api.Controllers
 {
     [Route("api/[controller]")]
     [ApiController]
+    [Authorize]
     public class CollectionController : ControllerBase
     {
         private readonly ICollectionService _collectionService;

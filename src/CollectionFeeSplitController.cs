@@ -54,6 +54,7 @@ namespace ValdaTor.Api.Controllers
         }
 
 
+        [AuthorizeRole("1", "2")]
         [HttpDelete("[action]")]
         public async Task<IActionResult> DeactivateCollectionFeeSplit(long collectionFeeSplitId)
         {

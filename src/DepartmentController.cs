@@ -11,6 +11,7 @@ namespace ValdaTor.Api.Controllers
 {
     [Route("api/[controller]")]
     [ApiController]
+    [MidddleWares.Authorize]
     public class DepartmentController : ControllerBase
     {
         private readonly IDepartmentService _departmentService;

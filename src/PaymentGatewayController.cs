@@ -62,12 +62,12 @@ namespace ValdaTor.Api.Controllers
         {
             string folderName = Path.Combine("Resources", "PaymentGatewayLogo");
 
-            if (!Directory.Exists(folderName))
-            {
-                Directory.CreateDirectory(folderName);
-            }
-
             string pathToSave = Path.Combine(_webHostingEnvironment.ContentRootPath, folderName);
+
+            if (!Directory.Exists(pathToSave))
+            {
+                Directory.CreateDirectory(pathToSave);
+            }
 
             var result = await _paymentGatewayService.AddNewPaymentGateway(addPaymentGatewayDTO, pathToSave, folderName);
 
@@ -82,12 +82,12 @@ namespace ValdaTor.Api.Controllers
             {
                 string folderName = Path.Combine("Resources", "PaymentGatewayLogo");
 
-                if (!Directory.Exists(folderName))
-                {
-                    Directory.CreateDirectory(folderName);
-                }
-
                 string pathToSave = Path.Combine(_webHostingEnvironment.ContentRootPath, folderName);
+
+                if (!Directory.Exists(pathToSave))
+                {
+                    Directory.CreateDirectory(pathToSave);
+                }
 
                 paymentGatewayDTO.Id = id;
                 var result = await _paymentGatewayService.UpdatePaymentGateway(paymentGatewayDTO, pathToSave, folderName);
@@ -98,6 +98,7 @@ namespace ValdaTor.Api.Controllers
             throw new AppException("Provide all required fields");
         }
 
+        [AuthorizeRole("1")]
         [HttpPost("createsubaccount")]
         public async Task<IActionResult> CreateSubAccount(PayStackSubaccount model)
         {
@@ -105,6 +106,7 @@ namespace ValdaTor.Api.Controllers
             return Ok(response);
         }
 
+        [AuthorizeRole("1")]
         [HttpPost("InitializeTransaction777")]
         public async Task<IActionResult> InitializeTransaction()
         {

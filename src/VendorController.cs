@@ -26,7 +26,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public Task<IEnumerable<VendorDTO>> GetAll(bool All)
         {
-            return _vendorService.GetAllActiveVendoBy();
+            return _vendorService.GetAllActiveVendoBy(All);
         }
 
 
@@ -106,6 +106,7 @@ namespace ValdaTor.Api.Controllers
         }
 
 
+        [AuthorizeRole(new string[] { "1", "2" })]
         [HttpPut("[action]")]
         public async Task<IActionResult> UpdateVendorBankDetail(long VendorBankDetailId, [FromBody] UpdateVendorBankDetailDTO updateVendorBankDetailDTO)
         {

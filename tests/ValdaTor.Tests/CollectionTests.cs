@@ -49,7 +49,7 @@ namespace ValdaTor.Tests
         [Fact]
         public async Task DashboardSumsPaidPaymentsAndOutflow()
         {
-            var (s, empty) = (_app.SeedSchool("d1"), _app.SeedSchool("d2"));
+            var (s, empty, client) = (_app.SeedSchool("d1"), _app.SeedSchool("d2"), await _app.SignIn());
             var (now, last) = (DateTime.Now, DateTime.Now.AddDays(-DateTime.Now.Day));
             _app.Db(db =>
             {
@@ -70,7 +70,8 @@ namespace ValdaTor.Tests
             })
             {
                 var url = $"{Api}{action}&institutionId={school.Institution.Id}&sessionId={school.Session.Id}";
-                Assert.StartsWith(json, (await _app.CreateClient().GetStringAsync(url)).Replace('"', '\''));
+                Assert.StartsWith(json, (await client.GetStringAsync(url)).Replace('"', '\''));
+                Assert.Equal(401, (int)(await _app.CreateClient().GetAsync(url)).StatusCode);
             }
         }
     }

@@ -30,8 +30,10 @@ namespace ValdaTor.Tests
         [Fact]
         public async Task GatewayOperations()
         {
-            var client = _app.CreateClient();
-            var code = await client.PostAsJsonAsync(Api + "createsubaccount", new { BusinessName = "Club", BankCode = "044", AccountNumber = "0123" });
+            var client = await _app.SignIn();
+            var model = new { BusinessName = "Club", BankCode = "044", AccountNumber = "0123" };
+            Assert.Equal(401, (int)(await _app.CreateClient().PostAsJsonAsync(Api + "createsubaccount", model)).StatusCode);
+            var code = await client.PostAsJsonAsync(Api + "createsubaccount", model);
             Assert.StartsWith("ACCT_", await code.Content.ReadAsStringAsync());
             Assert.Contains("Club", await client.GetStringAsync(Api + "AccountNumberVaiidation?accountNumber=0123&bankCode=044"));
             Assert.Contains("false", await client.GetStringAsync(Api + "AccountNumberVaiidation?accountNumber=9&bankCode=044"));

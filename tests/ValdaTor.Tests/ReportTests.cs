@@ -8,6 +8,7 @@ namespace ValdaTor.Tests
         private readonly AppFactory _app;
         private readonly School _school;
         private long _chemistry;
+        private HttpClient _client;
 
         public ReportTests(AppFactory app)
         {
@@ -22,7 +23,8 @@ namespace ValdaTor.Tests
             Assert.Equal((10000m, 1), await Report($"CollectionReportBy{id}&departmentId={_chemistry}"));
             Assert.Equal((20000m, 2), await Report("DailyCollectionReport" + id));
             Assert.Equal((0m, 0), await Report($"CollectionReportByDateRange{id}&DateFrom={DateTime.Today.AddDays(1):yyyy-MM-dd}"));
-            Assert.Equal("20000", await _app.CreateClient().GetStringAsync("/api/Reporting/TotalCollectionSumByInstitution" + id));
+            Assert.Equal("20000", await _client.GetStringAsync("/api/Reporting/TotalCollectionSumByInstitution" + id));
+            Assert.Equal(401, (int)(await _app.CreateClient().GetAsync("/api/Reporting/TotalCollectionSumByInstitution" + id)).StatusCode);
         }
 
         [Fact]
@@ -32,7 +34,7 @@ namespace ValdaTor.Tests
             Assert.Equal((16000m, 2), await Report($"GetPaymentByCollectionByPrimaryVendor{id}&collectionId={_school.Collection.Id}"));
             Assert.Equal((4000m, 2), await Report($"GetBankOutflowBySecondaryBeneficiaries{id}&bankId={_school.Bank.Id}{session}"));
             Assert.Equal((2000m, 1), await Report($"GetPaymentByOutflowDepartment?vendorId={_school.SecondaryAccount.VendorId}{session}&departmentId={_chemistry}"));
-            Assert.Equal("4000", await _app.CreateClient().GetStringAsync("/api/Reporting/ResolveTotalCollectionOutflowSum" + id));
+            Assert.Equal("4000", await _client.GetStringAsync("/api/Reporting/ResolveTotalCollectionOutflowSum" + id));
         }
 
         [Fact]
@@ -45,6 +47,7 @@ namespace ValdaTor.Tests
 
         public async Task InitializeAsync()
         {
+            _client = await _app.SignIn();
             _chemistry = _app.Db(db =>
             {
                 var chemistry = new InstitutionDepartment { InstitutionFacultyId = _school.Department.InstitutionFacultyId, DepartmentId = _school.Department.DepartmentId };
@@ -70,7 +73,7 @@ namespace ValdaTor.Tests
 
         private async Task<(decimal, int)> Report(string action)
         {
-            var report = await _app.CreateClient().GetFromJsonAsync<CollectionReportHeader>("/api/Reporting/" + action);
+            var report = await _client.GetFromJsonAsync<CollectionReportHeader>("/api/Reporting/" + action);
             return (report.TotalAmount, report.TotalCount);
         }
     }

@@ -45,6 +45,13 @@ namespace ValdaTor.Tests
             var teller = await _app.SignIn("teller@mail.example", "Teller@123");
             Assert.Equal(HttpStatusCode.Forbidden, (await teller.GetAsync("/api/InstitutionType")).StatusCode);
             Assert.Equal(HttpStatusCode.OK, (await teller.GetAsync("/api/Programme")).StatusCode);
+            foreach (var (client, method, url) in new[] { (anonymous, "POST", "Department/Post"), (anonymous, "POST", "PaymentGateway/InitializeTransaction777"),
+                (teller, "POST", "Account/MerchantVerificationAction"), (teller, "POST", "Account/ResolveOnboardingStatus"), (teller, "GET", "Account/GetVerificationRequests"),
+                (teller, "PUT", "Vendor/UpdateVendorBankDetail"), (teller, "DELETE", "CollectionFeeSplit/DeactivateCollectionFeeSplit"), (teller, "POST", "PaymentGateway/createsubaccount") })
+            {
+                var status = (await client.SendAsync(new HttpRequestMessage(new HttpMethod(method), "/api/" + url))).StatusCode;
+                Assert.Equal(client == anonymous ? HttpStatusCode.Unauthorized : HttpStatusCode.Forbidden, status);
+            }
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace ValdaTor.Api.Controllers
         }
 
         [HttpPut("{id}")]
-        public async Task<IActionResult> UpdateDepartment(long id, [FromBody] BankDTO bankDTO)
+        public async Task<IActionResult> UpdateBank(long id, [FromBody] BankDTO bankDTO)
         {
             if (ModelState.IsValid)
             {
@@ -80,7 +80,7 @@ namespace ValdaTor.Api.Controllers
 
 
         [HttpPost("[action]")]
-        public async Task<IActionResult> AddAccountDetails([FromBody] NorvetiaAccountDro bankDTO)
+        public async Task<IActionResult> AddAccountDetails([FromBody] NorvetiaAccountDTO bankDTO)
         {
             if (ModelState.IsValid)
             {

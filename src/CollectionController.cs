@@ -111,7 +111,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<DashboardStats> GetMonthlyInfloAmount(Guid institutionId)
         {
-            var obj = await _collectionService.GetMonthlyInfloAmount(institutionId);
+            var obj = await _collectionService.GetMonthlyInflowAmount(institutionId);
             return obj;
         }
 

@@ -34,8 +34,8 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                var faculty = await _departmentService.AddNewDepartment(departmentDTO);
-                return Ok(faculty);
+                var department = await _departmentService.AddNewDepartment(departmentDTO);
+                return Ok(department);
             }
 
             throw new AppException($"Provide all required fields");
@@ -48,8 +48,8 @@ namespace ValdaTor.Api.Controllers
             if (ModelState.IsValid)
             {
                 departmentDTO.Id = id;
-                var faculty = await _departmentService.UpdateDepartment(departmentDTO);
-                return Ok(faculty);
+                var department = await _departmentService.UpdateDepartment(departmentDTO);
+                return Ok(department);
             }
 
             throw new AppException($"Provide all required fields");

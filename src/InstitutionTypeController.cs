@@ -62,7 +62,7 @@ namespace ValdaTor.Api.Controllers
         [AllowAnonymous]
         public async Task<IEnumerable<InstitutionDTO>> GetInstituitionBy(long StateId, long InstituitionType)
         {
-            var institutions = await _institutionTypeService.GetInstituitionBy(StateId, InstituitionType);
+            var institutions = await _institutionTypeService.GetInstitutionBy(StateId, InstituitionType);
             return institutions;
         }
 

@@ -65,14 +65,14 @@ namespace ValdaTor.Api.Controllers
                     return NotFound("No Api Key Specified");
                 }
 
-                var api_access = await _apiAccessService.GetApiAccessBy(_apiKey);
+                var apiAccess = await _apiAccessService.GetApiAccessBy(_apiKey);
 
-                if (api_access == null)
+                if (apiAccess == null)
                 {
                     return Unauthorized("Unauthorized");
                 }
 
-                Response.Headers.Add("API-TOKEN", api_access.AccessToken);
+                Response.Headers.Add("API-TOKEN", apiAccess.AccessToken);
 
                 if (string.IsNullOrEmpty(paymentKeyValue))
                 {
@@ -142,14 +142,14 @@ namespace ValdaTor.Api.Controllers
                     return NotFound("No Api Key Specified");
                 }
 
-                var api_access = await _apiAccessService.GetApiAccessBy(_apiKey);
+                var apiAccess = await _apiAccessService.GetApiAccessBy(_apiKey);
 
-                if (api_access == null)
+                if (apiAccess == null)
                 {
                     return Unauthorized("Unauthorized");
                 }
 
-                Response.Headers.Add("API-TOKEN", api_access.AccessToken);
+                Response.Headers.Add("API-TOKEN", apiAccess.AccessToken);
 
                 var entryPointResult = await GetPaymentStatus(reference);
 
@@ -188,10 +188,10 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<IActionResult> ValidateApiAccessKey(string keyValue)
         {
-            var _apiAccess = await _apiAccessService.GetApiAccessBy(keyValue);
-            if (_apiAccess != null)
+            var apiAccess = await _apiAccessService.GetApiAccessBy(keyValue);
+            if (apiAccess != null)
             {
-                return Ok(_apiAccess);
+                return Ok(apiAccess);
             }
 
             return NotFound(false);

@@ -47,7 +47,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet]
         public Task<IEnumerable<PaymentGatewayDTO>> GetAll()
         {
-            return _paymentGatewayService.GetAllActiveGetPaymentGateway();
+            return _paymentGatewayService.GetAllActivePaymentGateway();
         }
 
         [HttpGet("{Id}")]
@@ -122,7 +122,7 @@ namespace ValdaTor.Api.Controllers
             return Ok(response);
         }
         [HttpPost("InitializeTransaction")]
-        public async Task<IActionResult> InitializeTransaction(InitializeTransactioDto dto)
+        public async Task<IActionResult> InitializeTransaction(InitializeTransactionDTO dto)
         {
             if (dto.Gateway.ToLower().Contains("paystack"))
             {
@@ -144,9 +144,9 @@ namespace ValdaTor.Api.Controllers
             return Ok(response);
         }
         [HttpGet("AccountNumberVaiidation")]
-        public async Task<IActionResult> AccountNumberVaiidation(string accountNumber, string bankCode)
+        public async Task<IActionResult> AccountNumberValidation(string accountNumber, string bankCode)
         {
-            var response = await _paystackService.validateAccountNumber(accountNumber, bankCode);
+            var response = await _paystackService.ValidateAccountNumber(accountNumber, bankCode);
             return Ok(response);
         }
     }

@@ -26,7 +26,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public Task<IEnumerable<VendorDTO>> GetAll(bool All)
         {
-            return _vendorService.GetAllActiveVendoBy(All);
+            return _vendorService.GetAllActiveVendorBy(All);
         }
 
 

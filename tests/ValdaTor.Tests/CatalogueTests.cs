@@ -44,8 +44,8 @@ namespace ValdaTor.Tests
         {
             var school = _app.SeedSchool("cat2");
             var client = await _app.SignIn();
-            var account = new NorvetiaAccountDro { BankId = school.Bank.Id, AccountNumber = "1", AccountName = "N" };
-            Assert.Equal("Test Bank", (await Post<NorvetiaAccountDro>(client, "/api/Bank/AddAccountDetails", account)).BankName);
+            var account = new NorvetiaAccountDTO { BankId = school.Bank.Id, AccountNumber = "1", AccountName = "N" };
+            Assert.Equal("Test Bank", (await Post<NorvetiaAccountDTO>(client, "/api/Bank/AddAccountDetails", account)).BankName);
             _app.Db(db => db.Add(new VendorBankDetail { VendorId = school.PrimaryAccount.VendorId, Bank = new Bank { Name = "Zenith" } }).Context.SaveChanges());
             var query = "?institutionId=" + school.Institution.Id;
             Assert.Equal(2, (await client.GetFromJsonAsync<BankDTO[]>("/api/Bank/GetInflowBanks" + query)).Length);

@@ -18,7 +18,7 @@ namespace ValdaTor.Logic.Services
 
         public Task<IEnumerable<BankDTO>> OutflowBankList(Guid institutionId) => VendorBanks(institutionId, false);
 
-        public async Task<NorvetiaAccountDro> AddDorvidorBankAccount(NorvetiaAccountDro dto)
+        public async Task<NorvetiaAccountDTO> AddDorvidorBankAccount(NorvetiaAccountDTO dto)
         {
             var account = dto.Adapt<NorvetiaAccount>();
             _context.Add(account);
@@ -26,7 +26,7 @@ namespace ValdaTor.Logic.Services
             return (await GetNorvetiaBankAccounts()).First(a => a.Id == account.Id);
         }
 
-        public async Task<IEnumerable<NorvetiaAccountDro>> GetNorvetiaBankAccounts() => await _context.Set<NorvetiaAccount>().ProjectToType<NorvetiaAccountDro>().ToListAsync();
+        public async Task<IEnumerable<NorvetiaAccountDTO>> GetNorvetiaBankAccounts() => await _context.Set<NorvetiaAccount>().ProjectToType<NorvetiaAccountDTO>().ToListAsync();
 
         private Task<IEnumerable<BankDTO>> VendorBanks(Guid institutionId, bool primary) => All(b => _context.Set<VendorBankDetail>().Any(v => v.BankId == b.Id && v.Vendor.InstitutionId == institutionId && v.Vendor.IsPrimary == primary));
     }

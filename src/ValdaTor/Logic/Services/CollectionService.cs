@@ -58,7 +58,7 @@ namespace ValdaTor.Logic.Services
                 Amount = Paid(institutionId, from, to).Where(p => p.InstitutionDepartmentId == d.Id && p.Collection.SessionId == sessionId).Sum(p => p.Amount)
             }).ToListAsync();
 
-        public Task<DashboardStats> GetMonthlyInfloAmount(Guid institutionId) => Stats(month => Inflow(institutionId, month));
+        public Task<DashboardStats> GetMonthlyInflowAmount(Guid institutionId) => Stats(month => Inflow(institutionId, month));
 
         public Task<DashboardStats> GetMonthlyOutflowAmount(Guid institutionId) => Stats(month => Outflow(institutionId, month));
 

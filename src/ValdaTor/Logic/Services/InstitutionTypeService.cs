@@ -12,7 +12,7 @@ namespace ValdaTor.Logic.Services
 
         public Task<InstitutionTypeDTO> UpdateInstitutionType(InstitutionTypeDTO institutionTypeDTO) => Update(institutionTypeDTO, institutionTypeDTO.Id);
 
-        public async Task<IEnumerable<InstitutionDTO>> GetInstituitionBy(long stateId, long institutionTypeId)
+        public async Task<IEnumerable<InstitutionDTO>> GetInstitutionBy(long stateId, long institutionTypeId)
         {
             var institutions = await _context.Set<Institution>().Where(i => i.StateId == stateId && i.InstitutionTypeId == institutionTypeId).ToListAsync();
             return institutions.Adapt<List<InstitutionDTO>>();

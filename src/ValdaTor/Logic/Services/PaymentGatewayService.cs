@@ -9,7 +9,7 @@ namespace ValdaTor.Logic.Services
         {
         }
 
-        public Task<IEnumerable<PaymentGatewayDTO>> GetAllActiveGetPaymentGateway() => All();
+        public Task<IEnumerable<PaymentGatewayDTO>> GetAllActivePaymentGateway() => All();
 
         public Task<PaymentGatewayDTO> GetPaymentGatewayBy(long id) => Get(id);
 

@@ -19,11 +19,11 @@ namespace ValdaTor.Logic.Services
 
         public Task<CollectionReportHeader> GetPaymentByCollectionByPrimaryVendor(Guid institutionId, Guid collectionId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, collectionId: collectionId), true);
 
-        public Task<CollectionReportHeader> GetPaymentByCollectionProgramme(Guid institutionId, Guid collectionId, long sessionId, long programmeId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, programmeId, 0, collectionId, isInvoicdPaid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionProgramme(Guid institutionId, Guid collectionId, long sessionId, long programmeId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, programmeId, 0, collectionId, isInvoicePaid));
 
-        public Task<CollectionReportHeader> GetPaymentByCollectionDepartment(Guid institutionId, Guid collectionId, long sessionId, long departmentId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, departmentId, collectionId, isInvoicdPaid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionDepartment(Guid institutionId, Guid collectionId, long sessionId, long departmentId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, departmentId, collectionId, isInvoicePaid));
 
-        public Task<CollectionReportHeader> GetPaymentByCollectionSession(Guid institutionId, Guid collectionId, long sessionId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, 0, collectionId, isInvoicdPaid));
+        public Task<CollectionReportHeader> GetPaymentByCollectionSession(Guid institutionId, Guid collectionId, long sessionId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo) => Inflow(Payments(institutionId, dateFrom, dateTo, sessionId, 0, 0, collectionId, isInvoicePaid));
 
         public async Task<decimal> ResolveTotalCollectionOutflowSum(Guid institutionId, Guid collectionId) => (await Outflow(Payments(institutionId, collectionId: collectionId), false)).TotalAmount;
 
@@ -41,8 +41,8 @@ namespace ValdaTor.Logic.Services
 
         public Task<CollectionReportHeader> GetBankOutflowDetailsByProgramme(Guid institutionId, long bankId, long sessionId, long programmeId, DateTime dateFrom, DateTime dateTo) => Outflow(Payments(institutionId, dateFrom, dateTo, sessionId, programmeId), false, bankId);
 
-        private IQueryable<StudentPayment> Payments(Guid institutionId, DateTime dateFrom = default, DateTime dateTo = default, long sessionId = 0, long programmeId = 0, long departmentId = 0, Guid collectionId = default, bool isInvoicdPaid = true) =>
-            _context.Set<StudentPayment>().Where(p => p.IsPaid == isInvoicdPaid && (p.DatePaid ?? p.DateCreated) >= dateFrom && (dateTo == default || (p.DatePaid ?? p.DateCreated) < dateTo.Date.AddDays(1))
+        private IQueryable<StudentPayment> Payments(Guid institutionId, DateTime dateFrom = default, DateTime dateTo = default, long sessionId = 0, long programmeId = 0, long departmentId = 0, Guid collectionId = default, bool isInvoicePaid = true) =>
+            _context.Set<StudentPayment>().Where(p => p.IsPaid == isInvoicePaid && (p.DatePaid ?? p.DateCreated) >= dateFrom && (dateTo == default || (p.DatePaid ?? p.DateCreated) < dateTo.Date.AddDays(1))
                 && (institutionId == default || p.Collection.InstitutionId == institutionId) && (collectionId == default || p.CollectionId == collectionId)
                 && (sessionId == 0 || p.SessionId == sessionId) && (programmeId == 0 || p.ProgrammeId == programmeId) && (departmentId == 0 || p.InstitutionDepartmentId == departmentId));
 

@@ -6,7 +6,7 @@ namespace ValdaTor.Logic.Services
         {
         }
 
-        public Task<IEnumerable<VendorDTO>> GetAllActiveVendoBy(bool all) => All(v => all || v.Active);
+        public Task<IEnumerable<VendorDTO>> GetAllActiveVendorBy(bool all) => All(v => all || v.Active);
 
         public Task<VendorDTO> GetVendorBy(long id) => Get(id);
 

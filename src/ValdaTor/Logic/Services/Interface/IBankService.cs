@@ -8,7 +8,7 @@ namespace ValdaTor.Logic.Services.Interface
         Task<BankDTO> UpdateBank(BankDTO bankDTO);
         Task<IEnumerable<BankDTO>> InflowBankList(Guid institutionId);
         Task<IEnumerable<BankDTO>> OutflowBankList(Guid institutionId);
-        Task<NorvetiaAccountDro> AddDorvidorBankAccount(NorvetiaAccountDro norvetiaAccountDro);
-        Task<IEnumerable<NorvetiaAccountDro>> GetNorvetiaBankAccounts();
+        Task<NorvetiaAccountDTO> AddDorvidorBankAccount(NorvetiaAccountDTO norvetiaAccountDTO);
+        Task<IEnumerable<NorvetiaAccountDTO>> GetNorvetiaBankAccounts();
     }
 }

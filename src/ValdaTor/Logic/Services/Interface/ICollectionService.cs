@@ -14,7 +14,7 @@ namespace ValdaTor.Logic.Services.Interface
         Task<IEnumerable<LevelDTO>> GetAllActiveLevelAlt();
         Task<IEnumerable<ChartData>> GetCollectionChart(Guid institutionId, long sessionId, DateTime dateFrom, DateTime dateTo);
         Task<IEnumerable<ChartData>> GetCollectionChartDepartment(Guid institutionId, long sessionId, DateTime dateFrom, DateTime dateTo);
-        Task<DashboardStats> GetMonthlyInfloAmount(Guid institutionId);
+        Task<DashboardStats> GetMonthlyInflowAmount(Guid institutionId);
         Task<DashboardStats> GetMonthlyOutflowAmount(Guid institutionId);
         Task<ChartDataHeader> GetMonthlyCollectionChart(Guid institutionId);
     }

@@ -5,6 +5,6 @@ namespace ValdaTor.Logic.Services.Interface
         Task<IEnumerable<InstitutionTypeDTO>> GetAllInstitutionType();
         Task<InstitutionTypeDTO> GetInstitutionTypeBy(long id);
         Task<InstitutionTypeDTO> UpdateInstitutionType(InstitutionTypeDTO institutionTypeDTO);
-        Task<IEnumerable<InstitutionDTO>> GetInstituitionBy(long stateId, long institutionTypeId);
+        Task<IEnumerable<InstitutionDTO>> GetInstitutionBy(long stateId, long institutionTypeId);
     }
 }

@@ -8,9 +8,9 @@ namespace ValdaTor.Logic.Services.Interface
         Task<CollectionReportHeader> CollectionReportByDateRange(Guid institutionId, DateTime dateFrom, DateTime dateTo);
         Task<decimal> ResolveTotalCollectionSum(Guid institutionId, Guid collectionId);
         Task<CollectionReportHeader> GetPaymentByCollectionByPrimaryVendor(Guid institutionId, Guid collectionId, DateTime dateFrom, DateTime dateTo);
-        Task<CollectionReportHeader> GetPaymentByCollectionProgramme(Guid institutionId, Guid collectionId, long sessionId, long programmeId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo);
-        Task<CollectionReportHeader> GetPaymentByCollectionDepartment(Guid institutionId, Guid collectionId, long sessionId, long departmentId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo);
-        Task<CollectionReportHeader> GetPaymentByCollectionSession(Guid institutionId, Guid collectionId, long sessionId, bool isInvoicdPaid, DateTime dateFrom, DateTime dateTo);
+        Task<CollectionReportHeader> GetPaymentByCollectionProgramme(Guid institutionId, Guid collectionId, long sessionId, long programmeId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo);
+        Task<CollectionReportHeader> GetPaymentByCollectionDepartment(Guid institutionId, Guid collectionId, long sessionId, long departmentId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo);
+        Task<CollectionReportHeader> GetPaymentByCollectionSession(Guid institutionId, Guid collectionId, long sessionId, bool isInvoicePaid, DateTime dateFrom, DateTime dateTo);
         Task<decimal> ResolveTotalCollectionOutflowSum(Guid institutionId, Guid collectionId);
         Task<CollectionReportHeader> GetPaymentByCollectionByPrimaryVendorBanks(Guid institutionId, long bankId, long sessionId, DateTime dateFrom, DateTime dateTo);
         Task<CollectionReportHeader> GetVendorsOutflowDetailsBySession(long vendorId, long sessionId, DateTime dateFrom, DateTime dateTo);

@@ -2,7 +2,7 @@ namespace ValdaTor.Logic.Services.Interface
 {
     public interface IVendorService
     {
-        Task<IEnumerable<VendorDTO>> GetAllActiveVendoBy(bool all);
+        Task<IEnumerable<VendorDTO>> GetAllActiveVendorBy(bool all);
         Task<IEnumerable<GetInstitutionVendorDetailsDTO>> GetVendorBy(Guid institutionId);
         Task<VendorDTO> GetVendorBy(long id);
         Task<VendorDTO> AddNewVendor(AddVendorDTO addVendorDTO);

@@ -21,7 +21,7 @@ namespace ValdaTor.Logic.Services.PaymentGatewayServices
 
         public async Task<Transaction> InitializeTransaction() => PayStackApi.InitializeTransaction(new Transaction { Amount = SampleAmount * 100, Email = SampleEmail });
 
-        public async Task<Transaction> InitializeTransaction(InitializeTransactioDto dto)
+        public async Task<Transaction> InitializeTransaction(InitializeTransactionDTO dto)
         {
             var payment = await _context.Set<StudentPayment>().FirstOrDefaultAsync(p => p.SystemReference == dto.Reference && !p.IsPaid)
                 ?? throw new AppException("Payment not found or already paid");
@@ -38,7 +38,7 @@ namespace ValdaTor.Logic.Services.PaymentGatewayServices
 
         public async Task<IDictionary<string, string>> ListBanks() => PayStackApi.ListBanks();
 
-        public async Task<Verification> validateAccountNumber(string accountNumber, string bankCode) => PayStackApi.ResolveAccountNumber(accountNumber, bankCode);
+        public async Task<Verification> ValidateAccountNumber(string accountNumber, string bankCode) => PayStackApi.ResolveAccountNumber(accountNumber, bankCode);
 
         public async Task<Verification> VerifyTransaction(string reference) => PayStackApi.VerifyTransaction(reference);
     }

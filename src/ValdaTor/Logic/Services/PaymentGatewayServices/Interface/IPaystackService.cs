@@ -7,10 +7,10 @@ namespace ValdaTor.Logic.Services.PaymentGatewayServices.Interface
     {
         Task<string> CreateSubAccount(PayStackSubaccount model);
         Task<Transaction> InitializeTransaction();
-        Task<Transaction> InitializeTransaction(InitializeTransactioDto dto);
+        Task<Transaction> InitializeTransaction(InitializeTransactionDTO dto);
         Task<IDictionary<string, long>> GetPaymentSplits(string refid);
         Task<IDictionary<string, string>> ListBanks();
-        Task<Verification> validateAccountNumber(string accountNumber, string bankCode);
+        Task<Verification> ValidateAccountNumber(string accountNumber, string bankCode);
         Task<Verification> VerifyTransaction(string reference);
     }
 }

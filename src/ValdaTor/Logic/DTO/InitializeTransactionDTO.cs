@@ -1,6 +1,6 @@
 namespace ValdaTor.Logic.DTO
 {
-    public class InitializeTransactioDto
+    public class InitializeTransactionDTO
     {
         [Required]
         public string Gateway { get; set; }

@@ -1,6 +1,6 @@
 namespace ValdaTor.Logic.DTO
 {
-    public class NorvetiaAccountDro
+    public class NorvetiaAccountDTO
     {
         public long Id { get; set; }
         public long BankId { get; set; }

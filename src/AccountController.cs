@@ -75,8 +75,7 @@ namespace ValdaTor.Api.Controllers
         [HttpPost("[action]")]
         public async Task<ActionResult<string>> TestQueue()
         {
-            Guid _Guid = new Guid("e25b6cae-a437-4cce-9be1-55ed8e525922");
-            await _queueBucketService.CommitToQueueAsync(QueueType.EmailNotification, "test.user@mail.example", _Guid, "");
+            await _queueBucketService.CommitToQueueAsync(QueueType.EmailNotification, "test.user@mail.example", new Guid("e25b6cae-a437-4cce-9be1-55ed8e525922"), "");
             return "done";
         }
 
@@ -86,8 +85,7 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                var result = await _accountService.SchoolSignUp(signUpDTO);
-                return result;
+                return await _accountService.SchoolSignUp(signUpDTO);
             }
             else
             {
@@ -101,8 +99,7 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                var hasBeenVerified = await _accountService.VerificationType(validationTypeDTO);
-                return hasBeenVerified;
+                return await _accountService.VerificationType(validationTypeDTO);
             }
             else
             {
@@ -116,8 +113,7 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                var result = await _accountService.VerifyAccountUsingSMSOtp(phoneNoVerificationDTO);
-                return result;
+                return await _accountService.VerifyAccountUsingSMSOtp(phoneNoVerificationDTO);
             }
             else
             {
@@ -131,8 +127,7 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                var result = await _accountService.VerifyAccountUsingEmailOtp(emailVerificationDTO);
-                return result;
+                return await _accountService.VerifyAccountUsingEmailOtp(emailVerificationDTO);
             }
             else
             {
@@ -144,8 +139,7 @@ namespace ValdaTor.Api.Controllers
         [HttpPost("[action]")]
         public async Task<ActionResult<bool>> ResetPassword(string phoneNumber)
         {
-            var response = await _accountService.RequestResetPassword(phoneNumber);
-            return response;
+            return await _accountService.RequestResetPassword(phoneNumber);
         }
 
         [HttpPost("PersonVerification")]
@@ -157,9 +151,7 @@ namespace ValdaTor.Api.Controllers
             {
                 Directory.CreateDirectory(path);
             }
-            var route = contentRootPath;
-            var result = await _accountService.UploadPersonDocument(personVerificationDTO, path, route);
-            return result;
+            return await _accountService.UploadPersonDocument(personVerificationDTO, path, contentRootPath);
         }
 
         [HttpPost("InstitutionVerification")]
@@ -171,9 +163,7 @@ namespace ValdaTor.Api.Controllers
             {
                 Directory.CreateDirectory(path);
             }
-            var route = contentRootPath;
-            var result = await _accountService.UpdateInstitutionSignUp(institutionVerificationDTO, path, route);
-            return result;
+            return await _accountService.UpdateInstitutionSignUp(institutionVerificationDTO, path, contentRootPath);
         }
 
         [AuthorizeRole("1", "2")]
@@ -254,7 +244,7 @@ namespace ValdaTor.Api.Controllers
         {
             IEnumerable<ManageUserDTO> data = await _accountService.GetVerificationRequests();
 
-            return _payloadSecurity.AESEncryptWithVector(JsonConvert.SerializeObject(data).ToString());
+            return _payloadSecurity.AESEncryptWithVector(JsonConvert.SerializeObject(data));
         }
 
         [AuthorizeRole("1")]

@@ -35,7 +35,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(collection);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -43,23 +43,20 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<CollectionDTO> GetByCollectionId(Guid collectionId)
         {
-            var collection = await _collectionService.GetCollectionById(collectionId);
-            return collection;
+            return await _collectionService.GetCollectionById(collectionId);
         }
 
         [HttpGet("[action]")]
         public async Task<CollectionDTO> GetByCollectionName(string collectionName,Guid InstitutionId)
         {
-            var collection = await _collectionService.GetCollectionByName(collectionName, InstitutionId);
-            return collection;
+            return await _collectionService.GetCollectionByName(collectionName, InstitutionId);
         }
 
 
         [HttpGet("[action]")]
         public async Task<IEnumerable<CollectionDTOAlt>> GetByInstitutionId(Guid institutionId)
         {
-            var collection = await _collectionService.GetCollectionByInstitution(institutionId);
-            return collection;
+            return await _collectionService.GetCollectionByInstitution(institutionId);
         }
 
         [AuthorizeRole("1", "2")]
@@ -75,7 +72,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(collection);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
         }
 
 
@@ -90,43 +87,37 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<IEnumerable<LevelDTO>> GetAllActiveLevelAlt()
         {
-            var getAllActiveLevelAlt = await _collectionService.GetAllActiveLevelAlt();
-            return getAllActiveLevelAlt;
+            return await _collectionService.GetAllActiveLevelAlt();
         }
 
         [HttpGet("[action]")]
         public async Task<IEnumerable<ChartData>> CollectionChartBySession(Guid institutionId, long sessionId, DateTime DateFrom, DateTime DateTo)
         {
-            var obj = await _collectionService.GetCollectionChart(institutionId, sessionId, DateFrom, DateTo);
-            return obj;
+            return await _collectionService.GetCollectionChart(institutionId, sessionId, DateFrom, DateTo);
         }
 
         [HttpGet("[action]")]
         public async Task<IEnumerable<ChartData>> CollectionChartByDepartment(Guid institutionId, long sessionId, DateTime DateFrom, DateTime DateTo)
         {
-            var obj = await _collectionService.GetCollectionChartDepartment(institutionId, sessionId, DateFrom, DateTo);
-            return obj;
+            return await _collectionService.GetCollectionChartDepartment(institutionId, sessionId, DateFrom, DateTo);
         }
 
         [HttpGet("[action]")]
         public async Task<DashboardStats> GetMonthlyInfloAmount(Guid institutionId)
         {
-            var obj = await _collectionService.GetMonthlyInflowAmount(institutionId);
-            return obj;
+            return await _collectionService.GetMonthlyInflowAmount(institutionId);
         }
 
         [HttpGet("[action]")]
         public async Task<DashboardStats> GetMonthlyOutflowAmount(Guid institutionId)
         {
-            var obj = await _collectionService.GetMonthlyOutflowAmount(institutionId);
-            return obj;
+            return await _collectionService.GetMonthlyOutflowAmount(institutionId);
         }
 
         [HttpGet("[action]")]
         public async Task<ChartDataHeader> GetMonthlyCollectionChart(Guid institutionId)
         {
-            var obj = await _collectionService.GetMonthlyCollectionChart(institutionId);
-            return obj;
+            return await _collectionService.GetMonthlyCollectionChart(institutionId);
         }
 
     }

@@ -33,7 +33,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(apply);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
         }
 
     }

@@ -35,22 +35,20 @@ namespace ValdaTor.Api.Controllers
                 return Ok(feeSplit);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
         }
 
 
         [HttpGet("[action]")]
         public async Task<CollectionFeeSplitDTO> GetByCollectionFeeSplitId(long collectionFeeSplitId)
         {
-            var feeSplit = await _collectionFeeSplitService.GetCollectionFeeSplitBy(collectionFeeSplitId);
-            return feeSplit;
+            return await _collectionFeeSplitService.GetCollectionFeeSplitBy(collectionFeeSplitId);
         }
 
         [HttpGet("[action]")]
         public async Task<IEnumerable<CollectionFeeSplitDTO>> GetCollectionFeeSplitByCollectionId(Guid CollectionId)
         {
-            var feeSplit = await _collectionFeeSplitService.GetCollectionFeeSplitByCollection(CollectionId);
-            return feeSplit;
+            return await _collectionFeeSplitService.GetCollectionFeeSplitByCollection(CollectionId);
         }
 
 

@@ -32,7 +32,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(configuration);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -40,16 +40,14 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<CollectionPlatformDTO> GetByCollectionPlatformById(long collectionPlatformId)
         {
-            var configurations = await _collectionPlatformService.GetCollectionPlatformBy(collectionPlatformId);
-            return configurations;
+            return await _collectionPlatformService.GetCollectionPlatformBy(collectionPlatformId);
         }
 
 
         [HttpGet("[action]")]
         public async Task<IEnumerable<CollectionPlatformDTO>> GetByCollectionPlatformByCollectionId(Guid CollectionId)
         {
-            var configurations = await _collectionPlatformService.GetCollectionPlatformByCollection(CollectionId);
-            return configurations;
+            return await _collectionPlatformService.GetCollectionPlatformByCollection(CollectionId);
         }
 
 

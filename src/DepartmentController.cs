@@ -38,7 +38,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(department);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -52,7 +52,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(department);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -67,7 +67,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(departments);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 

@@ -37,7 +37,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(faculty);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -51,7 +51,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(faculty);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -64,7 +64,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(institutionFaculty);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
         }
 
 

@@ -50,7 +50,7 @@ namespace ValdaTor.Api.Controllers
                 return Ok(institutionTypes);
             }
 
-            throw new AppException($"Provide all required fields");
+            throw new AppException("Provide all required fields");
 
         }
 
@@ -62,8 +62,7 @@ namespace ValdaTor.Api.Controllers
         [AllowAnonymous]
         public async Task<IEnumerable<InstitutionDTO>> GetInstituitionBy(long StateId, long InstituitionType)
         {
-            var institutions = await _institutionTypeService.GetInstitutionBy(StateId, InstituitionType);
-            return institutions;
+            return await _institutionTypeService.GetInstitutionBy(StateId, InstituitionType);
         }
 
     }

@@ -56,16 +56,12 @@ namespace ValdaTor.Api.Controllers
                     return NotFound("No Api Key/Collection Key Specified");
                 }
 
-                string _apiKey = apiKey;
-                string paymentKeyValue = collectionKey;
-
-
-                if (string.IsNullOrEmpty(_apiKey))
+                if (string.IsNullOrEmpty(apiKey))
                 {
                     return NotFound("No Api Key Specified");
                 }
 
-                var apiAccess = await _apiAccessService.GetApiAccessBy(_apiKey);
+                var apiAccess = await _apiAccessService.GetApiAccessBy(apiKey);
 
                 if (apiAccess == null)
                 {
@@ -74,21 +70,19 @@ namespace ValdaTor.Api.Controllers
 
                 Response.Headers.Add("API-TOKEN", apiAccess.AccessToken);
 
-                if (string.IsNullOrEmpty(paymentKeyValue))
+                if (string.IsNullOrEmpty(collectionKey))
                 {
                     return NotFound("Collection Key not found");
                 }
 
-                var collection = await _collectionService.GetCollectionByCollectionKey(paymentKeyValue);
+                var collection = await _collectionService.GetCollectionByCollectionKey(collectionKey);
 
                 if (collection == null)
                 {
                     return NotFound("Invalid collection key");
                 }
 
-                var entryPointResult = await MakePayment(portalPaymentRequestDTO, collection);
-
-                return entryPointResult;
+                return await MakePayment(portalPaymentRequestDTO, collection);
             }
 
             throw new AppException("ModelStateError");
@@ -113,8 +107,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<IActionResult> ResolveClientPortalIdentifierDetails(string clientIdentifier)
         {
-            var result = await ResolveTransactionSkin(clientIdentifier);
-            return result;
+            return await ResolveTransactionSkin(clientIdentifier);
         }
 
         [HttpGet("[action]")]
@@ -131,18 +124,18 @@ namespace ValdaTor.Api.Controllers
         {
             if (ModelState.IsValid)
             {
-                string _apiKey = string.Empty;
+                string apiKeyValue = string.Empty;
 
                 if (Request.Headers.TryGetValue("API-KEY", out var apiKey))
                 {
-                    _apiKey = apiKey.First();
+                    apiKeyValue = apiKey.First();
                 }
                 else
                 {
                     return NotFound("No Api Key Specified");
                 }
 
-                var apiAccess = await _apiAccessService.GetApiAccessBy(_apiKey);
+                var apiAccess = await _apiAccessService.GetApiAccessBy(apiKeyValue);
 
                 if (apiAccess == null)
                 {
@@ -151,9 +144,7 @@ namespace ValdaTor.Api.Controllers
 
                 Response.Headers.Add("API-TOKEN", apiAccess.AccessToken);
 
-                var entryPointResult = await GetPaymentStatus(reference);
-
-                return entryPointResult;
+                return await GetPaymentStatus(reference);
             }
 
             throw new AppException("ModelStateError");

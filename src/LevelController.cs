@@ -69,18 +69,14 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<IEnumerable<LevelDTO>> GetAllActiveLevelAlt()
         {
-            var result = await _levelService.GetAllActiveLevelAlt();
-
-            return result;
+            return await _levelService.GetAllActiveLevelAlt();
         }
 
         [AllowAnonymous]
         [HttpGet("[action]")]
         public async Task<IEnumerable<LevelDTO>> GetLevelByInstitution(Guid InstitutionId)
         {
-            var result = await _levelService.GetLevelByInstitution(InstitutionId);
-
-            return result;
+            return await _levelService.GetLevelByInstitution(InstitutionId);
         }
     }
 }

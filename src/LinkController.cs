@@ -44,11 +44,9 @@ namespace ValdaTor.Api.Controllers
             switch (link.LinkType)
             {
                 case "registrationactivation":
-                    var result = await UserReActivationLink(link.Id, link.UserId);
-                    return result;
-                case ("ResetPassword"):
-                    var result1 = await ResetPasswordLink(link.Id, link.UserId);
-                    return result1;
+                    return await UserReActivationLink(link.Id, link.UserId);
+                case "ResetPassword":
+                    return await ResetPasswordLink(link.Id, link.UserId);
                 default:
                     throw new AppException($"Link type {link.LinkType} provided  is not Valid.");
             }

@@ -53,18 +53,14 @@ namespace ValdaTor.Api.Controllers
         [HttpPost("[action]")]
         public async Task<IEnumerable<InstitutionProgrammeDTO>> AddInstitutionProgramme(AddInstitutionProgrammeDTO addInstitutionProgrammeDTO)
         {
-            var result = await _institutionProgrammeService.AddInstitutionProgramme(addInstitutionProgrammeDTO);
-
-            return result;
+            return await _institutionProgrammeService.AddInstitutionProgramme(addInstitutionProgrammeDTO);
         }
 
         [AllowAnonymous]
         [HttpGet("[action]")]
         public async Task<IEnumerable<InstitutionProgrammeDTO>> GetInstitutionProgramme(Guid InstitutionId, bool? status)
         {
-            var result = await _institutionProgrammeService.GetInstitutionProgramme(InstitutionId, status);
-
-            return result;
+            return await _institutionProgrammeService.GetInstitutionProgramme(InstitutionId, status);
         }
 
     }

@@ -21,8 +21,7 @@ namespace ValdaTor.Api.Controllers
         [HttpGet("[action]")]
         public async Task<IEnumerable<Data.Models.State>> GetAllState()
         {
-            var result = await _stateService.GetAllState();
-            return result;
+            return await _stateService.GetAllState();
         }
 
     }

@@ -54,7 +54,7 @@ namespace ValdaTor.Api.Controllers
             throw new AppException("Provide all required fields");
         }
 
-        [AuthorizeRole(new string[] { "1", "4" })]
+        [AuthorizeRole("1", "4")]
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateTellerBank(long id, [FromBody] TellerBankDTO tellerBankDTO)
         {

@@ -44,7 +44,7 @@ namespace ValdaTor.Api.Controllers
         }
 
 
-        [AuthorizeRole(new string[] { "1", "2" })]
+        [AuthorizeRole("1", "2")]
         [HttpPost("[action]")]
         public async Task<IActionResult> Post([FromBody] AddVendorDTO addVendorDTO)
         {
@@ -57,7 +57,7 @@ namespace ValdaTor.Api.Controllers
             throw new AppException("Provide all required fields");
         }
 
-        [AuthorizeRole(new string[] { "1", "2" })]
+        [AuthorizeRole("1", "2")]
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateVendor(long id, [FromBody] UpdateVendorDTO vendorDTO)
         {
@@ -92,7 +92,7 @@ namespace ValdaTor.Api.Controllers
         }
 
 
-        [AuthorizeRole(new string[] { "1", "2" })]
+        [AuthorizeRole("1", "2")]
         [HttpPost("[action]")]
         public async Task<IActionResult> PostAccountDetail([FromBody] AddVendorBankDetailDTO addVendorBankDetailDTO)
         {
@@ -106,7 +106,7 @@ namespace ValdaTor.Api.Controllers
         }
 
 
-        [AuthorizeRole(new string[] { "1", "2" })]
+        [AuthorizeRole("1", "2")]
         [HttpPut("[action]")]
         public async Task<IActionResult> UpdateVendorBankDetail(long VendorBankDetailId, [FromBody] UpdateVendorBankDetailDTO updateVendorBankDetailDTO)
         {

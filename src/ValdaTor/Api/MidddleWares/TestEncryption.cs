@@ -22,7 +22,7 @@ namespace ValdaTor.Api.MidddleWares
         {
             var key = Encoding.UTF8.GetBytes(_appsettings.AESKey);
             var iv = Encoding.UTF8.GetBytes(_appsettings.AESIV);
-            var plainText = Convert.ToString(Convert.ToString(toBeEncrypted).ToString());
+            var plainText = Convert.ToString(toBeEncrypted);
             if (plainText == null || plainText.Length <= 0)
             {
                 throw new ArgumentNullException(nameof(plainText));
@@ -119,9 +119,7 @@ namespace ValdaTor.Api.MidddleWares
         public object DecryptStringAES(string cipherText)
         {
             var fullCipher = Convert.FromBase64String(cipherText);
-            var plainText = DecryptStringFromBytes(fullCipher);
-
-            return plainText;
+            return DecryptStringFromBytes(fullCipher);
         }
 
         #region Rijndael Algorithm
@@ -140,9 +138,7 @@ namespace ValdaTor.Api.MidddleWares
                     aesAlg.IV = Encoding.UTF8.GetBytes(_appsettings.AESIV);
 
                     var encryptedBytes = EncryptStringToBytes_Aes(toBeEncryptedItem, aesAlg.Key, aesAlg.IV);
-                    var ciphertext = ByteArrayToString(encryptedBytes);
-
-                    return ciphertext;
+                    return ByteArrayToString(encryptedBytes);
                 }
             }
             catch (Exception e)
@@ -164,8 +160,7 @@ namespace ValdaTor.Api.MidddleWares
                     aesAlg.Key = Encoding.UTF8.GetBytes(_appsettings.AESKey);
                     aesAlg.IV = Encoding.UTF8.GetBytes(_appsettings.AESIV);
 
-                    var toBeDecrypted = DecryptStringFromBytes_Aes(ciphertext, aesAlg.Key, aesAlg.IV);
-                    return toBeDecrypted;
+                    return DecryptStringFromBytes_Aes(ciphertext, aesAlg.Key, aesAlg.IV);
                 }
             }
             catch (Exception e)
